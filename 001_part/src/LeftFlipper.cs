@@ -1,0 +1,81 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class LeftFlipper : MonoBehaviour
+{
+    public virtual void SetGameMode(bool bGamePresentation)
+    {
+        bool bInput = bGamePresentation;
+        m_bGamePresentation = bInput;
+    }
+
+    public virtual void UseKeyBoard(bool bKeyBoard)
+    {
+        bool bInput = bKeyBoard;
+        m_bUseKeyBoard = bInput;
+    }
+
+    public virtual void SetKeyDwon(bool bKeyDown)
+    {
+        bool bInput = bKeyDown;
+        button = bInput;
+        if (button)
+        {
+            m_AudioClip.Play();
+        }
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        if (m_bUseKeyBoard)
+        {
+            if (Input.GetKey(KeyCode.LeftArrow))
+            {
+            	button = true;
+            }
+            else
+            {
+                button = false;
+            }
+            if (Input.GetKeyDown(KeyCode.LeftArrow))
+            {
+                m_AudioClip.Play();
+            }
+        }
+    }
+
+    public virtual void FixedUpdate()
+    {
+        if (button)
+        {
+            var angularVelocityX = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityX.x = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityX;
+            var angularVelocityZ = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityZ.z = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityZ;
+            GetComponent<Rigidbody>().AddRelativeTorque(new Vector3(0, -m_AngularVelocity * Time.deltaTime, 0), ForceMode.VelocityChange);
+        }
+        else
+        {
+            var angularVelocityX = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityX.x = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityX;
+            var angularVelocityZ = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityZ.z = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityZ;
+            GetComponent<Rigidbody>().AddRelativeTorque(new Vector3(0, m_AngularVelocity * Time.deltaTime, 0), ForceMode.VelocityChange);
+        }
+    }
+
+    public LeftFlipper()
+    {
+        m_bUseKeyBoard = true;
+        m_AngularVelocity = 2000;
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class RightFlipper : MonoBehaviour
+{
+    public virtual void UseKeyBoard(bool bKeyBoard)
+    {
+        bool bInput = bKeyBoard;
+        m_bUseKeyBoard = bInput;
+    }
+
+    public virtual void SetKeyDwon(bool bKeyDown)
+    {
+        bool bInput = bKeyDown;
+        button = bInput;
+        if (button)
+        {
+            m_AudioClip.Play();
+        }
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        if (m_bUseKeyBoard)
+        {
+            if (Input.GetKey(KeyCode.RightArrow))
+            {
+            	button = true;
+            }
+            else
+            {
+                button = false;
+            }
+            if (Input.GetKeyDown(KeyCode.RightArrow))
+            {
+                m_AudioClip.Play();
+            }
+        }
+    }
+
+    public virtual void FixedUpdate()
+    {
+        if (button)
+        {
+            var angularVelocityX = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityX.x = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityX;
+            var angularVelocityZ = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityZ.z = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityZ;
+            GetComponent<Rigidbody>().AddRelativeTorque(new Vector3(0, m_AngularVelocity * Time.deltaTime, 0), ForceMode.VelocityChange);
+        }
+        else
+        {
+            var angularVelocityX = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityX.x = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityX;
+            var angularVelocityZ = GetComponent<Rigidbody>().angularVelocity;
+            angularVelocityZ.z = 0f;
+            GetComponent<Rigidbody>().angularVelocity = angularVelocityZ;
+            GetComponent<Rigidbody>().AddRelativeTorque(new Vector3(0, -m_AngularVelocity * Time.deltaTime, 0), ForceMode.VelocityChange);
+        }
+    }
+
+    public virtual void OnCollisionEnter(Collision collision)
+    {
+    }
+
+    public RightFlipper()
+    {
+        m_bUseKeyBoard = true;
+        m_AngularVelocity = 2000;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StageListDlg : BaseLggMenu
+{
+
+	void Start () {
+	}
+}

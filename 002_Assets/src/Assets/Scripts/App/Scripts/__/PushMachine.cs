@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PushMachine : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameOverSleepTime : MonoBehaviour
+{
+    public float m_fSleepTime;
+
+
+}
