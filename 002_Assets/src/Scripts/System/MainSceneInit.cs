@@ -12,6 +12,7 @@ public class MainSceneInit:MonoBehaviour
 	private int img_h;
 	private string uuid;
 	AlleVanAds m_clsAlleVanAds;
+	public string m_strAdServer = "http://203.0.113.10";
 
 	void Awake()
 	{
@@ -32,7 +33,7 @@ public class MainSceneInit:MonoBehaviour
 		string ori = "2";
         string sw = Screen.width.ToString();
         string sh = Screen.height.ToString();
-        string http = "http://203.0.113.10/api-server/api/dtb_ad/ad/pkg=" +
+        string http = m_strAdServer + "/api-server/api/dtb_ad/ad/pkg=" +
             pagename + "&dt=" + dt + "&ori=" + ori + "&w=" + sw + "&h=" + sh + "&l=" + language;
 		WWW ret = new WWW(http);
 		yield return ret;
@@ -87,7 +88,7 @@ public class MainSceneInit:MonoBehaviour
 
 	IEnumerator ProcessAds(bool click)
 	{
-		string http = string.Format("http://203.0.113.10/api-server/api/dtb_ad/adst/uuid={0}&r={1}", uuid, click ? 1 : 2);
+		string http = string.Format("{0}/api-server/api/dtb_ad/adst/uuid={1}&r={2}", m_strAdServer, uuid, click ? 1 : 2);
 		WWW ret = new WWW(http);
 		yield return ret;
 		Debug.Log(ret.text);

@@ -66,7 +66,7 @@ public class ScenceRecorder : BaseDataFile
 
     void Awake()
     {
-
+        GlobalClass.m_clsScenceRecorder = this;
     }
     
     protected override void InitData()

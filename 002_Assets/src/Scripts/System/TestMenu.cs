@@ -11,6 +11,15 @@ public class TestMenu : MonoBehaviour
     private ShowMessageText m_clsShowMessageText;
     private void Start()
     {
+        m_clsStageIDInput = transform.FindChild("StageIDInput").GetComponent<UIInput>();
+        m_clsSpeedInput = transform.FindChild("SpeedInput").GetComponent<UIInput>();
+        m_clsSpeedScaleInput = transform.FindChild("SpeedScaleInput").GetComponent<UIInput>();
+        m_clsShowMessageText = GameObject.Find("UI Root/Camera/Anchor/BoardMessagePoint").GetComponent<ShowMessageText>();
+
+        UIEventListener.Get(transform.FindChild("StartButton").gameObject).onClick = OnStartButtonDown;
+        UIEventListener.Get(transform.FindChild("LockStageButton").gameObject).onClick = OnLockStageButtonDown;
+        UIEventListener.Get(transform.FindChild("SetSpeedButton").gameObject).onClick = OnShowText;
+        UIEventListener.Get(transform.FindChild("RankingListButton").gameObject).onClick = OnShowRankingList;
     }
 
     void OnStartButtonDown(GameObject Button)

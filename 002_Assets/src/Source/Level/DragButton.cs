@@ -9,7 +9,7 @@ public class DragButton : MonoBehaviour
 	void Start()
 	{
 		UIEventListener.Get(gameObject).onPress = OnCreateItem;
-		m_clsFingerEvent = GameObject.Find("Root2D/EventNodeManager").GetComponent<FingerEvent>();
+		m_clsFingerEvent = GameObject.Find("Root2D/DrawRoot/EventNodeManager").GetComponent<FingerEvent>();
 	}
 	
 	// Update is called once per frame

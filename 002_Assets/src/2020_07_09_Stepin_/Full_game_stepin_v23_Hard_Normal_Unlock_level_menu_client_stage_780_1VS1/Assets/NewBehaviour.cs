@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Data;
-using Excel;
+using ExcelDataReader;
 using System.IO;
 
 public class NewBehaviourScript : MonoBehaviour

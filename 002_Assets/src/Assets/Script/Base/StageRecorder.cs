@@ -32,6 +32,7 @@ public class StageRecorder : BaseDataFile
 
         if (m_clsFileData[0])
         {
+            SetFileName("Stage" + nStageID + ".txt");
             TextAssetRead();
         }
         else

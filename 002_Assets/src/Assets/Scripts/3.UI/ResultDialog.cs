@@ -125,6 +125,7 @@ public class ResultDialog : BaseMenu
 
     void OnPlayeNextStageButtonDown(GameObject Button)
     {
+        GlobalClass.SetScenceID(Mathf.Min(GlobalClass.GetScenceID() + 1, TxtUserFile.GetMaxStage()));
         GlobalClass.NextScence(GlobalClass.ScenceName.Game);
     }
 

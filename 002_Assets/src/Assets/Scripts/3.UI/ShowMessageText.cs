@@ -19,5 +19,8 @@ public class ShowMessageText : MonoBehaviour {
 
     public void ShowMessage(string strText)
     {
+        TextUpEffect clsMsgText = Instantiate(ObjMsgText, transform.position, transform.rotation);
+        clsMsgText.transform.parent = transform;
+        clsMsgText.SetText(strText);
     }
 }

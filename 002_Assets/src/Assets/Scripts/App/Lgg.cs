@@ -52,6 +52,11 @@ public class Lgg : MonoBehaviour              //多语言定义
             m_UI_SpriteNames[i] = m_UI_Sprites[i].name;
         }
     }
+    void Start()
+    {
+        Init();
+    }
+
     public void Init()
     {
         if (g_Init)

@@ -71,7 +71,7 @@ public class MapManager : MonoBehaviour {
             return;
         for (int i = 0; i < m_lstItemData.Count; i++)
         {
-            if (TxtSetingFile.GetGameMode() == GameMode.Newbie && i == 1)
+            if (TxtSetingFile.GetGameMode() == TxtSetingFile.GameMode.Normal && i == 1)
             {
                 Debug.Log(TxtSetingFile.GetGameMode() + "   " + i);
                 continue;

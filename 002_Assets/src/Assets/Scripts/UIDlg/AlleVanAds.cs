@@ -47,11 +47,13 @@ public class AlleVanAds : BaseMenu
 
 	private void OnShowAds(GameObject button)
 	{
+		GetComponent<MainSceneInit>().ClickAds();
 		Application.OpenURL(m_strURL);
 	}
 	
 	private void OnClose(GameObject button)
 	{
+		GetComponent<MainSceneInit>().CloseAds();
 		Show(false);
 	}
 

@@ -103,7 +103,7 @@ public class GameMenu : MonoBehaviour
 		
 		PauseGame(false);
 
-		if(TxtSetingFile.GetGameMode() == TxtSetingFile.Game_Play_Mode.Player_1)
+		if(TxtSetingFile.GetGameMode() == TxtSetingFile.GameMode.Normal)
 		{
 			SetPlayerCount(1);
 		}
@@ -258,6 +258,7 @@ public class GameMenu : MonoBehaviour
 	{
 		SetGameMode(GameManager.Game_Type.GameOver);
 
+		GlobalClass.SetScenceID(Mathf.Min(GlobalClass.GetScenceID() + 1, TxtUserFile.GetMaxStage()));
 		GlobalClass.NextScence(GlobalClass.ScenceName.Game);
 	}
 
@@ -291,6 +292,7 @@ public class GameMenu : MonoBehaviour
 			if(bIsVirtory)
 			{
 				m_clsResultDlg.Show(true);
+				transform.FindChild("ResultScore").GetComponent<ResultScore>().Show(true);
 			}
 			else
 			{

@@ -163,7 +163,7 @@ public class AchievementDataFile : BaseDataFile
     {
         int nItemID = (int)eType;
 
-        if (eType < ItemCtrlBase.ItemType.AIConveyor_Up || eType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise ) //元素id从Wall到AIConveyor_Anticlockwise
+        if (eType < ItemCtrlBase.ItemType.RotateArrow || eType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise ) //元素id从Wall到AIConveyor_Anticlockwise
         {
             if (AchievementDataFile.m_tagItemUseData[nItemID] <= 1)
             {

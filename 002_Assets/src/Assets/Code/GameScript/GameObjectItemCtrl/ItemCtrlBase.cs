@@ -11,6 +11,7 @@ public class ItemCtrlBase : MonoBehaviour {
         EndPoint,
         BG_Button,
         Normal_Paper,
+        Obstacle,
     }
 
     public ItemGameType m_clsItemType = ItemGameType.Normal;

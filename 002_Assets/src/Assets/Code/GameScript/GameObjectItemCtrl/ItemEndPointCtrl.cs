@@ -9,4 +9,14 @@ public class ItemEndPointCtrl : ItemCtrlBase {
             GetComponent<Collider2D>().isTrigger = true;
         }
     }
+
+    protected override bool IsCanEnter(Collider2D collision)
+    {
+        ItemCtrlBase clsItem = collision.GetComponent<ItemCtrlBase>();
+        if (m_bPlay && clsItem && clsItem.m_clsItemType == ItemGameType.Player && GameManager.GetCurModel() == GameManager.Game_Type.Game)
+        {
+            GameObject.Find("UI Root/Camera/Anchor/GameMenu").GetComponent<GameMenu>().GameOver(true);
+        }
+        return base.IsCanEnter(collision);
+    }
 }

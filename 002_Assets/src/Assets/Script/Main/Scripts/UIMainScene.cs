@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIMainScene : MonoBehaviour
 {
-	public UIAgreementDlg m_Terms;
+	public TermsDlg m_Terms;
 	public GameObject m_Shop;
 	public UIMainMenu m_MainMenu;
 

@@ -40,7 +40,7 @@ public class UIBackPack : BaseLggMenu
 	// Use this for initialization
 	void Start()
 	{
-		
+		LoadItems();
 	}
 	
 	protected override void OnLoadUGUI()

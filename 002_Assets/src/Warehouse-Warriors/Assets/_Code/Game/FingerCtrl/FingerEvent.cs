@@ -500,6 +500,7 @@ public class FingerEvent : MonoBehaviour
         ItemCtrlBase clsItemBase = clsNewEditor.GetComponent<ItemCtrlBase>();
         clsItemBase.Init();
         clsItemBase.SetMove(true);
+        AchievementDataFile.AddEventUseItemData(clsItemBase.m_clsItemCreatType);
         m_bCreate = true;
         OnPickEntity(clsNewEditor, Vector2.zero, true);
     }
