@@ -103,7 +103,7 @@ public static class Player
     private static void Main()
     {
         Host.Echo = Console.WriteLine;
-        Start();
+        Start(null, Environment.TickCount);
         Console.WriteLine("MainMenu loaded. Commands: frames N, key K, hold K, release K, click PATH, down X Y [PATH], move X Y [PATH], up X Y [PATH], pinch D, scene NAME, show [PATH], quit");
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit") Run(line);

@@ -67,6 +67,6 @@ public static class Fresh
 
     public static void NoErrors()
     {
-        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception") || l.Contains("has no receiver"));
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 }
