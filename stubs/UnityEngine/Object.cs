@@ -292,7 +292,10 @@ namespace UnityEngine
 
         internal override string State()
         {
-            return m_vLocalPosition == Vector3.zero ? "" : "at " + m_vLocalPosition;
+            string s = m_vLocalPosition == Vector3.zero ? "" : "at " + m_vLocalPosition;
+            if (Math.Abs(m_qLocalRotation.w) < 0.99999f) s += " rot " + localEulerAngles;
+            if (m_vLocalScale != Vector3.one) s += " scale " + m_vLocalScale;
+            return s.Trim();
         }
     }
 

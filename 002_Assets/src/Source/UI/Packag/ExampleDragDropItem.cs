@@ -28,12 +28,18 @@ public class ExampleDragDropItem : MonoBehaviour
 
 	public void AddItemCount(int nCount)
 	{
+		TakeUsedButton();
 		SetItemCount(m_nItemCount + nCount);
 	}
 
 	void Update()
 	{
-		//DragButton创建道具后会销毁自己：用掉一个
+		TakeUsedButton();
+	}
+
+	//DragButton创建道具后会销毁自己：用掉一个
+	private void TakeUsedButton()
+	{
 		if(!ReferenceEquals(m_clsDragButton, null) && m_clsDragButton == null)
 		{
 			m_clsDragButton = null;
