@@ -49,6 +49,7 @@ internal static partial class Scenes
         arrow.Get<SpriteRenderer>().enabled = false;
         arrow.Get<Collider2D>().enabled = false;
         arrow.Get<RotateArrowCtrl>().m_clsItemType = Game_.RotateArrow;
+        arrow.Get<RotateArrowCtrl>().m_clsItemCreatType = Type_.RotateArrow;
         GameManager manager = node.Get<GameManager>();
         manager.m_lstBeginItemList = new[] { Ctrl(items[(int)Type_.AI_Ball_Bule]), Ctrl(items[(int)Type_.AI_Ball_Red]) };
         manager.m_lstEndItemList = new ItemCtrlBase[8];

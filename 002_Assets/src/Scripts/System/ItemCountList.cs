@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class ItemCountList
 {
-    private int[] Data = new int[35];
-    public int nCount = 35;
+    private int[] Data = new int[36];
+    public int nCount = 36;
 
     public int GetData(int nIndex)
     {

@@ -144,7 +144,7 @@ public class ResultDialog : BaseMenu
 
         Debug.Log("ResultDialog.OnShow " + nCoins);
 
-        GlobalClass.UpdateTotalScore(nCoins);
+        GlobalClass.UpdateTotalScore(m_bEnableEffect ? nCoins : 0);
 
         GlobalStatistics.SendAchievementInfo();
 

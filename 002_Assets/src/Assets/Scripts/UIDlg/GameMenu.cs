@@ -291,8 +291,8 @@ public class GameMenu : MonoBehaviour
 
 			if(bIsVirtory)
 			{
-				m_clsResultDlg.Show(true);
 				transform.FindChild("ResultScore").GetComponent<ResultScore>().Show(true);
+				m_clsResultDlg.Show(true);
 			}
 			else
 			{
