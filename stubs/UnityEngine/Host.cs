@@ -14,6 +14,8 @@ namespace UnityEngine
     {
         static Host()
         {
+            // Unity's Mono runtime has the Windows code pages (ExcelDataReader asks for 1252)
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             Application.s_strPersistentDataPath = Path.Combine(Path.GetTempPath(), "DeviceGears");
             Directory.CreateDirectory(Application.s_strPersistentDataPath);
         }
