@@ -249,6 +249,7 @@ internal static partial class Scenes
             items[(int)eType] = Item(eType, typeof(ItemCtrlBase), Game_.Normal, true, 0.3f, 1.2f);
         items[(int)Type_.AIWeight] = Item(Type_.AIWeight, typeof(ItemCtrlBase), Game_.Normal, true, 0.8f, 0.8f);
         items[(int)Type_.AIPushpin] = Item(Type_.AIPushpin, typeof(ItemPushpinCtrl), Game_.Normal, false, 0.3f, 0.3f);
+        items[(int)Type_.AIPushpin].Get<SpriteRenderer>().sortingOrder = 1;
         GameObject paper = items[(int)Type_.AI_PaperBoard] = Item(Type_.AI_PaperBoard, typeof(ItemPaperBoardCtrl), Game_.Normal, true, 2, 1.5f);
         paper.AddComponent<WheelJoint2D>();
         paper.tag = "PaperBoard";

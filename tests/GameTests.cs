@@ -83,7 +83,7 @@ public class GameTests
         Assert.Null(Item(Type_.AIWeight));
         Assert.Equal(1, Count(Type_.AIWeight));
         ItemCtrlBase plate = Place(Type_.AI_IronPlate, 2, 0);
-        Fresh.Run("down " + At(2, 0), "move " + At(-2.4f, 2.5f));
+        Fresh.Run("down " + At(2, 0), "move " + At(-2.4f, 2.5f), "frames 1");
         Assert.Equal(new Color(1, 0, 0, 0.6f), plate.GetComponent<SpriteRenderer>().color);
         Fresh.Run("up " + At(-2.4f, 2.5f));
         Assert.Equal(new Vector3(2, 0, 0), Pos(plate));

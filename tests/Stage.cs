@@ -21,10 +21,10 @@ public static class Stage
     // the screen point of a world point
     public static string At(float x, float y) { return (568 + 100 * x) + " " + (320 + 100 * y); }
 
-    // presses the item's icon in the list at the world point, and lets go there
+    // presses the item's icon in the list and drags the new item to the world point
     public static ItemCtrlBase Place(Type_ eType, float x, float y)
     {
-        Fresh.Run("down " + At(x, y) + " " + GRID + eType + "/DragButton", "up " + At(x, y));
+        Fresh.Run("down " + At(x - 0.5f, y) + " " + GRID + eType + "/DragButton", "move " + At(x, y), "up " + At(x, y));
         return Item(eType);
     }
 

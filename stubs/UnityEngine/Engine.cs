@@ -392,11 +392,12 @@ namespace UnityEngine
             Time.s_fRealtime += Time.FIXED_DELTA_TIME;
             Time.s_nFrameCount++;
             RunStarts();
+            if (Time.deltaTime > 0) CallAll("FixedUpdate");
+            Physics2D.Step();
+            // NGUI and FingerGestures take the input in their own Update, after physics
             Input.BeginFrame();
             UICamera.Dispatch();
             FingerGestures.Dispatch();
-            CallAll("FixedUpdate");
-            Physics2D.Step();
             CallAll("Update");
             StepCoroutines();
             CallAll("OnGUI");

@@ -86,15 +86,17 @@ namespace UnityEngine
         [NonSerialized] internal Rigidbody2D m_clsJoinedTo;
         [NonSerialized] internal Vector3 m_vOffset;
 
+        internal void Join()
+        {
+            if (m_clsJoinedTo == connectedBody) return;
+            m_clsJoinedTo = connectedBody;
+            if (connectedBody) m_vOffset = transform.position - connectedBody.transform.position;
+        }
+
         internal void Hold()
         {
             Rigidbody2D body = GetComponent<Rigidbody2D>();
             if (!m_bEnabled || !connectedBody || !body || body.isKinematic) return;
-            if (m_clsJoinedTo != connectedBody)
-            {
-                m_clsJoinedTo = connectedBody;
-                m_vOffset = transform.position - connectedBody.transform.position;
-            }
             transform.position = connectedBody.transform.position + m_vOffset;
             body.velocity = Vector2.zero;
         }
@@ -169,6 +171,8 @@ namespace UnityEngine
                 .SelectMany(go => go.GetComponents<Rigidbody2D>()).ToList();
             foreach (Rigidbody2D rb in lstBodies)
             {
+                WheelJoint2D joint = rb.GetComponent<WheelJoint2D>();
+                if (joint) joint.Join();
                 if (!rb.isKinematic) rb.velocity += gravity * rb.gravityScale * dt;
             }
             // a body keeps its own world place: a parent that moves does not carry a moving child along
