@@ -157,14 +157,16 @@ public class MainMenuTests
     public void TheCoinShopStaysUnpaidUnlessTheBillingAnswersPaid()
     {
         string dir = Fresh.Start();
+        PlayerData.g_tagPlayerData.m_nMyCoins = 5;
         Fresh.Run("click Canvas/MainMenu/ShopButton", "click Canvas/Shop/Buy30");
         Assert.Equal("0.99", Fresh.Find<Text>("Canvas/Shop/Buy30/Price30").text);
-        Assert.Equal(0, PlayerData.g_tagPlayerData.m_nMyCoins);
+        Assert.Equal("5", Fresh.Find<Text>("Canvas/Shop/Coins/Count").text);
+        Assert.Equal(5, PlayerData.g_tagPlayerData.m_nMyCoins);
         GooglePlayIABPlugin.AnswerPaidForTest(true);
         Fresh.Run("click Canvas/Shop/Buy100", "click Canvas/Shop/Buy30");
-        Assert.Equal(130, PlayerData.g_tagPlayerData.m_nMyCoins);
-        Assert.Equal("130", Fresh.Find<Text>("Canvas/Shop/Coins/Count").text);
-        Assert.Equal("130", Fresh.File(dir, "PlayerItemPackage.txt")[0]);
+        Assert.Equal(135, PlayerData.g_tagPlayerData.m_nMyCoins);
+        Assert.Equal("135", Fresh.Find<Text>("Canvas/Shop/Coins/Count").text);
+        Assert.Equal("135", Fresh.File(dir, "PlayerItemPackage.txt")[0]);
     }
 
     [Fact]

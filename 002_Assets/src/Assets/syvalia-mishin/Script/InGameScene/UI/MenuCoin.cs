@@ -10,6 +10,12 @@ public class MenuCoin : MonoBehaviour
 		set { GetComponentInChildren<Text>(true).text = value.ToString(); }
 	}
 	
+	//显示出来时就是当前的金币
+	void OnEnable()
+	{
+		UpdateCoin();
+	}
+	
 	public void UpdateCoin()
 	{
 		CoinCount = PlayerData.g_tagPlayerData.m_nMyCoins;
