@@ -57,7 +57,10 @@ internal static partial class Scenes
         node.Get<FingerEvent>().m_AudioClip = Sound("CreateSound", effects);
         node.Get<FingerEvent>().m_CancelAudioClip = Sound("CancelSound", effects);
         node.Get<ScenceRecorder>().m_lstItemListTemplate = Array.ConvertAll(items, Ctrl);
-        node.Get<MapManager>().m_ItemPrebList = items;
+        // the stage's fixtures: their own copies of the prefabs, typed Obstacle
+        Transform[] fixtures = ItemPrefabs();
+        foreach (Transform fixture in fixtures) if (fixture != null) Ctrl(fixture).m_clsItemType = Game_.Obstacle;
+        node.Get<MapManager>().m_ItemPrebList = fixtures;
         TextAsset[] stages = new TextAsset[20];
         for (int i = 0; i < stages.Length; i++) stages[i] = Asset("Stages/Stage" + (i + 1) + ".txt");
         node.Get<StageRecorder>().m_clsFileData = stages;

@@ -15,19 +15,21 @@ public class GameTests
         Fresh.Start();
         GlobalClass.SetScenceID(11);
         Fresh.Run("scene Game");
-        Assert.Contains(Items(), i => i.m_clsItemCreatType == Type_.AI_Ball_Bule && i.transform.localPosition == new Vector3(-1.5f, 2.5f, 0));
-        Assert.Contains(Items(), i => i.m_clsItemCreatType == Type_.AI_End_Item_Hole && i.transform.localPosition == new Vector3(1.75f, -2.3f, 0));
-        Assert.Null(Item(Type_.AI_Dominoes_2));
+        Assert.Equal(new[] { new Vector3(-4.9f, -2.4f, 0), new Vector3(4.9f, -2.4f, 0) }, Fixtures().Select(i => i.transform.localPosition));
+        Assert.All(Fixtures(), i => Assert.Equal(Type_.AI_End_Item_Hole, i.m_clsItemCreatType));
         Assert.Equal("32", Fresh.Find<UILabel>(G + "TimeClocke/Seconds").text);
         Fresh.NoErrors();
 
         TxtSetingFile.SetGameMode(TxtSetingFile.GameMode.Hard);
         Fresh.Run("scene Game");
-        Assert.False(Item(Type_.AI_Dominoes_2).gameObject.activeSelf);
+        ItemCtrlBase hard = Fixtures()[1];
+        Assert.Equal(Type_.AI_Ball_Red, hard.m_clsItemCreatType);
+        Assert.Equal(new Vector3(-1.5f, 2.5f, 0), hard.transform.localPosition);
+        Assert.False(hard.gameObject.activeSelf);
     }
 
     [Fact]
-    public void WithoutASavedLayoutARandomOneAppearsAndAGameOverSavesItForTheNextStart()
+    public void WithoutASavedLayoutARandomOneAppearsAndAWinRestoresItOnceAtTheNextStart()
     {
         string dir = Edit(1);
         ItemCtrlBase begin = Items().Single(i => Mathf.Abs(i.transform.localPosition.x) == 4.9f && i.m_clsItemType == ItemCtrlBase.ItemGameType.Player);
@@ -41,8 +43,12 @@ public class GameTests
 
         Fresh.Start(dir, 7);
         Fresh.Run("scene Game");
-        Assert.Contains(Items(), i => i.m_clsItemCreatType == eEnd && i.transform.localPosition.x == fEndX);
-        Assert.Equal(2, Items().Count(i => Mathf.Abs(i.transform.localPosition.x) == 4.9f));
+        Assert.Equal(eEnd, Items().Single(i => i.m_clsItemType == ItemCtrlBase.ItemGameType.EndPoint).m_clsItemCreatType);
+        Assert.Equal(fEndX, Item(eEnd).transform.localPosition.x);
+        Assert.Equal(-fEndX, Ball().transform.localPosition.x);
+        Assert.Single(Items(), i => i.m_clsItemType == ItemCtrlBase.ItemGameType.Player);
+        Assert.Equal(2, Fixtures().Length);
+        Assert.Equal(SuccessInfoData.SuccessInfoTypeNameList[(int)eEnd - 26], Fresh.Find<UISprite>(G + "GameMessageDialog/Success_Info").spriteName);
         Fresh.NoErrors();
     }
 
@@ -79,13 +85,14 @@ public class GameTests
     public void AnOverlappingPlaceTurnsTheItemRedAndIsRefused()
     {
         Edit(2);
-        Place(Type_.AIWeight, -2.5f, 2.5f);
+        Vector3 vBall = Pos(Ball());
+        Place(Type_.AIWeight, vBall.x + 0.1f, vBall.y);
         Assert.Null(Item(Type_.AIWeight));
         Assert.Equal(1, Count(Type_.AIWeight));
         ItemCtrlBase plate = Place(Type_.AI_IronPlate, 2, 0);
-        Fresh.Run("down " + At(2, 0), "move " + At(-2.4f, 2.5f), "frames 1");
+        Fresh.Run("down " + At(2, 0), "move " + At(vBall.x + 0.1f, vBall.y), "frames 1");
         Assert.Equal(new Color(1, 0, 0, 0.6f), plate.GetComponent<SpriteRenderer>().color);
-        Fresh.Run("up " + At(-2.4f, 2.5f));
+        Fresh.Run("up " + At(vBall.x + 0.1f, vBall.y));
         Assert.Equal(new Vector3(2, 0, 0), Pos(plate));
         Assert.Equal(Color.white, plate.GetComponent<SpriteRenderer>().color);
     }
@@ -139,17 +146,18 @@ public class GameTests
     public void PlayRunsTheItemsAndEditorPutsThemBack()
     {
         Edit(2);
-        ItemCtrlBase ball = Items().First(i => i.transform.localPosition == new Vector3(-2.5f, 2.5f, 0));
+        ItemCtrlBase ball = Ball();
+        Vector3 vBall = Pos(ball);
         Fresh.Run("click " + G + "Play_Button", "frames 30");
         Assert.Equal(GameManager.Game_Type.Game, GameManager.GetCurModel());
-        Assert.True(Pos(ball).y < 2);
+        Assert.True(Pos(ball).y < vBall.y - 0.5f);
         Assert.Equal(2000, Fresh.Find(G + "ItemEditorPanle").transform.position.x);
         Assert.False(Fresh.Active(G + "ItemList_Show_Swither_Button"));
         Fresh.Run("click " + G + "Play_Button");
         Assert.Equal(GameManager.Game_Type.Editor, GameManager.GetCurModel());
-        Assert.Equal(new Vector3(-2.5f, 2.5f, 0), Pos(ball));
+        Assert.Equal(vBall, Pos(ball));
         Assert.Equal(0, Fresh.Find(G + "ItemEditorPanle").transform.position.x);
-        Fresh.Run("down " + At(-2.5f, 2.5f), "up " + At(-2.5f, 2.5f));
+        Fresh.Run("down " + At(vBall.x, vBall.y), "up " + At(vBall.x, vBall.y));
         Assert.Equal(GameManager.Game_Type.Game, GameManager.GetCurModel());
         Fresh.NoErrors();
     }

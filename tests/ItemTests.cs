@@ -7,7 +7,6 @@ using Type_ = ItemCtrlBase.ItemType;
 
 public class ItemTests
 {
-    private static ItemCtrlBase Ball() { return Items().First(i => i.transform.localPosition == new Vector3(-2.5f, 2.5f, 0)); }
     private static void Play(int nFrames) { Fresh.Run("click " + G + "Play_Button", "frames " + nFrames); }
     private static void Editor() { Fresh.Run("click " + G + "Play_Button"); }
 
@@ -16,15 +15,16 @@ public class ItemTests
     {
         Edit(2);
         ItemCtrlBase ball = Ball();
-        Place(Type_.AIConveyor, -2.5f, 0.5f);
+        Vector3 vBall = Pos(ball);
+        Place(Type_.AIConveyor, vBall.x, vBall.y - 1);
         Play(120);
-        Assert.True(Pos(ball).x > -2.2f && Pos(ball).y > 0);
+        Assert.True(Pos(ball).x > vBall.x + 0.3f && Pos(ball).y > vBall.y - 1);
         Assert.True(ball.GetComponent<Rigidbody2D>().velocity.magnitude <= 0.35f);
         Editor();
-        Fresh.Run("down " + At(-2.5f, 0.5f), "move " + At(-2.5f, 3), "up " + At(-2.5f, 3) + " " + G + "ItemEditorPanle/ItemListContainer");
-        Place(Type_.AIConveyor_Anticlockwise, -2.5f, 0.4f);
+        Fresh.Run("down " + At(vBall.x, vBall.y - 1), "move " + At(vBall.x, 3), "up " + At(vBall.x, 3) + " " + G + "ItemEditorPanle/ItemListContainer");
+        Place(Type_.AIConveyor_Anticlockwise, vBall.x, vBall.y - 1.1f);
         Play(120);
-        Assert.True(Pos(ball).x < -2.8f);
+        Assert.True(Pos(ball).x < vBall.x - 0.3f);
     }
 
     [Fact]
@@ -32,16 +32,18 @@ public class ItemTests
     {
         Edit(2);
         ItemCtrlBase ball = Ball();
-        Place(Type_.AS_Slingshot, -2.5f, 0);
+        Vector3 vBall = Pos(ball);
+        Place(Type_.AS_Slingshot, vBall.x, vBall.y - 2.5f);
         Play(60);
         Assert.True(ball.GetComponent<Rigidbody2D>().velocity.x > 1);
-        Assert.True(Pos(ball).x > -2.4f);
+        Assert.True(Pos(ball).x > vBall.x + 0.1f);
     }
 
     [Fact]
     public void TheElevatorRisesAndFallsOnKeyM()
     {
         Edit(2);
+        Divert();
         ItemCtrlBase elevator = Place(Type_.AI_Elevator, 2, -1);
         Play(1);
         ElevatorMachine lift = elevator.GetComponentInChildren<ElevatorMachine>();
@@ -75,12 +77,13 @@ public class ItemTests
     public void TheBalloonDropsItsWeightWhenTouched()
     {
         Edit(2);
-        ItemCtrlBase balloon = Place(Type_.AIBalloon, -2.5f, 0);
+        Vector3 vBall = Pos(Ball());
+        ItemCtrlBase balloon = Place(Type_.AIBalloon, vBall.x, vBall.y - 1);
         Transform weight = balloon.transform.Find("Balloon/AIWeight");
-        Play(60);
+        Play(40);
         Assert.Equal(balloon.transform, weight.parent);
-        Assert.True(weight.position.y < -0.5f);
-        Assert.True(balloon.transform.Find("Balloon").position.y > 0.2f);
+        Assert.True(weight.position.y < vBall.y - 1.5f);
+        Assert.True(balloon.transform.Find("Balloon").position.y > vBall.y - 0.8f);
         Editor();
         Assert.Equal("Balloon", weight.parent.name);
     }
@@ -171,6 +174,7 @@ public class ItemTests
     public void APushpinPinsThePaperBoardItIsPutOn()
     {
         Edit(2);
+        Divert();
         ItemCtrlBase board = Place(Type_.AI_PaperBoard, 2, 0.5f);
         ItemCtrlBase pin = Place(Type_.AIPushpin, 2, 0.5f);
         Assert.NotNull(pin);

@@ -72,7 +72,7 @@ public class MainMenuTests
         GlobalClass.SetScenceID(2);
         Fresh.Run("click Canvas/MainMenu/StartButton");
         Assert.Equal("Game", Host.Scene);
-        Assert.Equal(-2.5f, MapManager.m_lstItemData[0].vPos.x);
+        Assert.Equal(-2.5f, MapManager.m_lstItemData[0].vPos.y);
         Fresh.NoErrors();
     }
 

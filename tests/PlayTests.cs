@@ -10,7 +10,7 @@ public class PlayTests
 {
     private static GameMenu Menu() { return Fresh.Find<GameMenu>(G.TrimEnd('/')); }
 
-    // plays stage 1, whose ball falls into the end hole, after this much game time
+    // plays stage 1, whose begin ball falls into the hole below it, after this much game time
     private static void Win(float fGameTime)
     {
         Menu().SetGameTime(fGameTime);
@@ -62,8 +62,7 @@ public class PlayTests
         Edit(20);
         TxtUserFile.ShowReview(false);
         Fresh.Run("click " + G + "Play_Button");
-        ItemCtrlBase ball = Items().First(i => i.m_clsItemType == ItemCtrlBase.ItemGameType.Player && i.transform.localPosition.x == -4.5f);
-        ball.transform.position = Pos(Items().Last(i => i.m_clsItemCreatType == Type_.AI_End_Item_Hole));
+        Ball().transform.position = Pos(Items().Last(i => i.m_clsItemCreatType == Type_.AI_End_Item_Hole));
         Fresh.Run("frames 2");
         Assert.False(TxtSetingFile.IsLockHardMode());
         Fresh.Run("click " + G + "Next_Stage_Button");
@@ -76,6 +75,7 @@ public class PlayTests
     {
         Edit(2);
         TxtUserFile.ShowReview(false);
+        Divert();
         Fresh.Run("click " + G + "Play_Button", "frames 600", "click " + G + "Play_Button", "click " + G + "Play_Button", "frames 1150");
         Assert.Equal(GameManager.Game_Type.Game, GameManager.GetCurModel());
         Fresh.Run("frames 60");
@@ -90,19 +90,27 @@ public class PlayTests
     private static void Fail()
     {
         TxtUserFile.ShowReview(false);
+        Divert();
         Fresh.Run("click " + G + "Play_Button", "frames 1210");
     }
 
     [Fact]
-    public void RetryClearsThePlacedItemsAndTheTime()
+    public void RetryClearsThePlacedItemsAndTheTimeAndKeepsTheStage()
     {
         Edit(2);
-        Place(Type_.AIConveyor, 2, 0);
+        ItemCtrlBase ball = Ball();
+        Vector3 vBall = Pos(ball);
+        Place(Type_.AIWeight, 2, 0);
         Fail();
         Fresh.Run("click " + G + "FailDialog/Retry_Button");
         Assert.Equal(GameManager.Game_Type.Editor, GameManager.GetCurModel());
         Assert.Null(Item(Type_.AIConveyor));
+        Assert.Null(Item(Type_.AIWeight));
         Assert.Equal(1, Count(Type_.AIConveyor));
+        Assert.Equal(1, Count(Type_.AIWeight));
+        Assert.Equal(vBall, Pos(ball));
+        Assert.Single(Items(), i => i.m_clsItemType == ItemCtrlBase.ItemGameType.EndPoint);
+        Assert.Equal(2, Fixtures().Length);
         Assert.True(Menu().GetGameTime() < 0.1f);
         Assert.False(Fresh.Active(G + "FailDialog"));
     }
@@ -115,7 +123,6 @@ public class PlayTests
         PlayerData.g_tagPlayerData.m_nMyCoins = 3;
         GlobalClass.SaveAllFiles();
         Edit(2, dir);
-        Place(Type_.AIConveyor, 2, 0);
         Place(Type_.AIConveyor, 2, -1);
         Fail();
         Assert.Equal(0, TxtPlayerItemPackage.m_lstPackageItemList.GetData((int)Type_.AIConveyor));

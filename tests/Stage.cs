@@ -28,6 +28,17 @@ public static class Stage
         return Item(eType);
     }
 
+    // GameManager's begin ball, and the stage's own items (from its stage file)
+    public static ItemCtrlBase Ball() { return Items().Single(i => i.m_clsItemType == ItemCtrlBase.ItemGameType.Player); }
+    public static ItemCtrlBase[] Fixtures() { return Items().Where(i => i.m_clsItemType == ItemCtrlBase.ItemGameType.Obstacle).ToArray(); }
+
+    // a conveyor under the begin ball, which carries it past the hole below
+    public static ItemCtrlBase Divert()
+    {
+        Vector3 vBall = Pos(Ball());
+        return Place(Type_.AIConveyor, vBall.x, vBall.y - 0.6f);
+    }
+
     public static ItemCtrlBase[] Items() { return Fresh.Find(NODE).GetComponentsInChildren<ItemCtrlBase>(true); }
     public static ItemCtrlBase Item(Type_ eType) { return Items().LastOrDefault(i => i.m_clsItemCreatType == eType); }
     public static int Count(Type_ eType) { return int.Parse(Fresh.Find<UILabel>(GRID + eType + "/Count").text); }

@@ -27,7 +27,7 @@ public class ToolsTests
         File.Delete(Path.Combine(data, "Stages/Stage2.txt"));
         Fresh.Run("key 3");
         string[] lines = File.ReadAllLines(Path.Combine(data, "Stages/Stage2.txt"));
-        Assert.Equal(new[] { "3", "0", "-2.5", "2.5", "0", "0.5", "0.5" }, lines.Take(7));
+        Assert.Equal(new[] { "3", "26", "-4.9", "-2.5", "0", "0.5", "0.5" }, lines.Take(7));
         Assert.Equal(19, lines.Length);
     }
 
@@ -38,7 +38,7 @@ public class ToolsTests
         Fresh.Run("scene NewBehaviourScript");
         int i = Host.Log.ToList().IndexOf("Stage1");
         Assert.True(i >= 0);
-        Assert.Equal(new[] { "Name", "ID", "X", "Y", "Rot", "ScaleX", "ScaleY", "AI_Ball_Bule", "0", "-300", "-250" }, Host.Log.Skip(i + 1).Take(11));
+        Assert.Equal(new[] { "Name", "ID", "X", "Y", "Rot", "ScaleX", "ScaleY", "AI_End_Item_Hole", "26", "-490", "240" }, Host.Log.Skip(i + 1).Take(11));
         Fresh.NoErrors();
     }
 
@@ -99,9 +99,9 @@ public class ToolsTests
     {
         string dir = Edit(2);
         TxtUserFile.ShowReview(false);
-        Place(ItemCtrlBase.ItemType.AIWeight, 2, 0);
+        Divert();
         Fresh.Run("click " + G + "Play_Button", "frames 1210", "click " + G + "FailDialog/Retry_Button");
-        Place(ItemCtrlBase.ItemType.AIWeight, 2, 0);
+        Divert();
         Fresh.Run("click " + G + "Play_Button", "frames 1210");
         AchievementDataFile.AchievementData_T[] data = AchievementDataFile.GetData();
         Assert.Equal(2, data[(int)AchievementDataFile.AchievementType.GameTimes10].nCurCount);

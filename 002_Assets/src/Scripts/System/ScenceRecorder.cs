@@ -124,7 +124,7 @@ public class ScenceRecorder : BaseDataFile
 
     protected override bool DataToString()
     {
-        m_clsListItem = this.gameObject.GetComponentsInChildren<ItemCtrlBase>();
+        m_clsListItem = System.Array.FindAll(this.gameObject.GetComponentsInChildren<ItemCtrlBase>(), i => i.m_clsItemType != ItemCtrlBase.ItemGameType.Obstacle);
 
         m_lstFileData.Clear();
         GameManager.Game_Type eModel = GameManager.GetCurModel();

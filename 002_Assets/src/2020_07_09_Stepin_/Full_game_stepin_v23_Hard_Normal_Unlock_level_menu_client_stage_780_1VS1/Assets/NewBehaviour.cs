@@ -26,7 +26,7 @@ public class NewBehaviourScript : MonoBehaviour
                 //数据
                 for (int i = 0; i < excelReader.FieldCount; i++)
                 {
-                    string s = excelReader.IsDBNull(i) ? string.Empty : excelReader.GetString(i);
+                    string s = excelReader.IsDBNull(i) ? string.Empty : excelReader.GetValue(i).ToString();
                     Debug.Log(s);
                 }
 

@@ -171,7 +171,7 @@ public class GameManager : MonoBehaviour
         for (int i = 0; i< m_clsItemCtrlList.Length; i++)
         {
 
-            if((int)m_clsItemCtrlList[i].m_clsItemCreatType<(int)ItemCtrlBase.ItemType.RotateArrow || m_clsItemCtrlList[i].m_clsItemCreatType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise)
+            if((int)m_clsItemCtrlList[i].m_clsItemCreatType>(int)ItemCtrlBase.ItemType.AI_Ball_Bule && (int)m_clsItemCtrlList[i].m_clsItemCreatType<(int)ItemCtrlBase.ItemType.AI_Ball_Red || m_clsItemCtrlList[i].m_clsItemCreatType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise)
             {
                 if (m_clsItemCtrlList[i].transform.parent.name.Equals("AIRotateArrow"))
                 {
