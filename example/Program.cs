@@ -53,6 +53,7 @@ public static class Player
                 case "move": Host.Move(float.Parse(words[1]), float.Parse(words[2]), Hovered(line)); break;
                 case "up": Host.Up(float.Parse(words[1]), float.Parse(words[2]), Hovered(line)); break;
                 case "pinch": Host.Pinch(float.Parse(words[1])); break;
+                case "type": Type(Rest(line, 1)); break;
                 case "scene": Host.LoadScene(words[1]); Host.Frames(1); break;
                 case "show": Console.Write(Host.Show(words.Length > 1 ? Object(Rest(line, 1)) : null)); break;
                 case "": break;
@@ -87,6 +88,21 @@ public static class Player
         return go;
     }
 
+    // the UIInput at the path takes the text after the path, as a player typing it
+    private static void Type(string rest)
+    {
+        for (int i = rest.IndexOf(' '); i > 0; i = rest.IndexOf(' ', i + 1))
+        {
+            GameObject go = Find(rest.Substring(0, i));
+            if (go != null && go.GetComponent<UIInput>() != null)
+            {
+                go.GetComponent<UIInput>().value = rest.Substring(i + 1);
+                return;
+            }
+        }
+        throw new ArgumentException("no input at " + rest);
+    }
+
     private static GameObject Hovered(string line)
     {
         return line.TrimStart().Split(' ').Length > 3 ? Object(Rest(line, 3)) : null;
@@ -104,7 +120,7 @@ public static class Player
     {
         Host.Echo = Console.WriteLine;
         Start(null, Environment.TickCount);
-        Console.WriteLine("MainMenu loaded. Commands: frames N, key K, hold K, release K, click PATH, down X Y [PATH], move X Y [PATH], up X Y [PATH], pinch D, scene NAME, show [PATH], quit");
+        Console.WriteLine("MainMenu loaded. Commands: frames N, key K, hold K, release K, click PATH, down X Y [PATH], move X Y [PATH], up X Y [PATH], pinch D, type PATH TEXT, scene NAME, show [PATH], quit");
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit") Run(line);
         AdServer.Dispose();

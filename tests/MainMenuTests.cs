@@ -142,10 +142,15 @@ public class MainMenuTests
         Fresh.Run("click Canvas/MainMenu/MuteToggle");
         Assert.Equal(0, music.volume + effect.volume);
         Assert.Equal("Ui_yinyue_guan", Fresh.Find<Image>("Canvas/MainMenu/MuteToggle").sprite.name);
-        Fresh.Run("click " + A + "SettingDlg/AudioSetting/Audio_Switch_Button_ON", "click " + A + "SettingDlg/AudioSetting/Audio_Switch_Button_OFF");
+        Fresh.Start(dir);
+        music = Fresh.Find<AudioSource>("2DSound/BGList/BGM");
+        effect = Fresh.Find<AudioSource>("2DSound/AudioEffectList/Click");
+        Assert.Equal(0, music.volume + effect.volume);
+        Assert.False(Fresh.Find<Toggle>("Canvas/MainMenu/MuteToggle").isOn);
+        Fresh.Run("click " + A + "SettingDlg/AudioSetting/Audio_Switch_Button_OFF");
         Assert.Equal(2, music.volume + effect.volume);
         Assert.Equal("Ui_yinliangon", Fresh.Find<UISprite>(A + "SettingDlg/AudioSetting/Audio_Switch_State").spriteName);
-        Fresh.Run("click " + A + "SettingDlg/AudioSettinGear/Audio_Switch_Button_ON");
+        Fresh.Run("click " + A + "SettingDlg/AudioSettinGear/Audio_Switch_Button_OFF", "click " + A + "SettingDlg/AudioSettinGear/Audio_Switch_Button_ON");
         Assert.Equal(0, music.volume + effect.volume);
         Assert.True(Fresh.Active(A + "SettingDlg/AudioSettinGear/Audio_Switch_Button_OFF"));
         Fresh.Run("click " + A + "SettingDlg/Yes_Button");
@@ -196,14 +201,16 @@ public class MainMenuTests
     public void MoreGamesOpensTheStoreAndAchievementsSignInFirst()
     {
         Fresh.Start();
-        Fresh.Run("click Canvas/MainMenu/MoreGameButton");
-        Assert.Equal("https://play.google.com/store/apps/developer?id=SampleStudio", Host.OpenedURLs.Last());
-        Assert.Equal(AchievementDataFile.AchievementState.Finished, AchievementDataFile.GetData()[(int)AchievementDataFile.AchievementType.VisitMoreGame].eState);
         Fresh.Run("click Canvas/MainMenu/AchivementButton", "frames 30");
         Assert.Null(NativeUtils.ShownScreen);
         Fresh.Run("frames 40");
         Assert.True(NativeUtils.SignedIn);
         Assert.Equal("achievements", NativeUtils.ShownScreen);
+        Fresh.Run("click Canvas/MainMenu/MoreGameButton", "frames 70");
+        Assert.Equal("https://play.google.com/store/apps/developer?id=SampleStudio", Host.OpenedURLs.Last());
+        Assert.Equal(AchievementDataFile.AchievementState.Finished, AchievementDataFile.GetData()[(int)AchievementDataFile.AchievementType.VisitMoreGame].eState);
+        Assert.Contains("GOOGLE_ACHIEVEMENT_VisitMoreGame", NativeUtils.UnlockedAchievements);
+        Assert.False(GlobalClass.g_bUnlockAchiv);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // The stage file writer, the Excel reader, the test menu, game services, achievements and the flippers.
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using com.gardetro.water.drop;
 using UnityEngine;
@@ -40,6 +41,21 @@ public class ToolsTests
         Assert.True(i >= 0);
         Assert.Equal(new[] { "Name", "ID", "X", "Y", "Rot", "ScaleX", "ScaleY", "AI_End_Item_Hole", "26", "-490", "240" }, Host.Log.Skip(i + 1).Take(11));
         Fresh.NoErrors();
+
+        // a workbook made here: a number, a blank cell and a fraction
+        string data = Directory.CreateTempSubdirectory("assets").FullName;
+        Directory.CreateDirectory(Path.Combine(data, "Stages"));
+        File.Copy(Path.Combine(Host.DataPath, "Stages/Stage1.xlsx"), Path.Combine(data, "Stages/Stage1.xlsx"));
+        using (ZipArchive xlsx = ZipFile.Open(Path.Combine(data, "Stages/Stage1.xlsx"), ZipArchiveMode.Update))
+        {
+            xlsx.GetEntry("xl/worksheets/sheet1.xml").Delete();
+            using (StreamWriter sheet = new StreamWriter(xlsx.CreateEntry("xl/worksheets/sheet1.xml").Open()))
+                sheet.Write("<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData><row r=\"1\">" +
+                            "<c r=\"A1\"><v>-490</v></c><c r=\"B1\"/><c r=\"C1\"><v>0.5</v></c></row></sheetData></worksheet>");
+        }
+        Host.DataPath = data;
+        Fresh.Run("scene NewBehaviourScript");
+        Assert.Equal(new[] { "Stage1", "-490", "", "0.5" }, Host.Log.TakeLast(4));
     }
 
     [Fact]
@@ -47,9 +63,7 @@ public class ToolsTests
     {
         Fresh.Start();
         Fresh.Run("scene TestMenu");
-        Fresh.Find<UIInput>(A + "TestMenu/StageIDInput").label.text = "4";
-        Fresh.Find<UIInput>(A + "TestMenu/SpeedInput").label.text = "2.5";
-        Fresh.Run("click " + A + "TestMenu/StartButton");
+        Fresh.Run("type " + A + "TestMenu/StageIDInput 4", "type " + A + "TestMenu/SpeedInput 2.5", "click " + A + "TestMenu/StartButton");
         Assert.Equal("Game", Host.Scene);
         Assert.Equal(4, GlobalClass.GetScenceID());
         Assert.Equal(2.5f, Gravity.m_fSpeed);

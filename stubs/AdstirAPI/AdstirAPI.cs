@@ -1,5 +1,6 @@
 // Stand-in for the AdstirAPI banner ad SDK (not the real SDK): a plain stand-in that keeps whether it was set up,
-// whether its banner shows and how many interstitials were asked for. No ad is fetched or drawn.
+// whether its banner shows (logged as it shows and hides) and how many interstitials were asked for. No ad is
+// fetched or drawn.
 public static class AdstirAPI
 {
     public static bool IsInit { get; private set; }
@@ -13,7 +14,7 @@ public static class AdstirAPI
     }
 
     public static void Init() { IsInit = true; }
-    public static void ShowBanner() { IsBannerShown = true; }
-    public static void HideBanner() { IsBannerShown = false; }
+    public static void ShowBanner() { IsBannerShown = true; UnityEngine.Debug.Log("AdstirAPI: banner shown"); }
+    public static void HideBanner() { IsBannerShown = false; UnityEngine.Debug.Log("AdstirAPI: banner hidden"); }
     public static void ShowInterstitial() { InterstitialCount++; }
 }

@@ -42,6 +42,13 @@ public class UIImageButton : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
     public UILabel label;
+
+    // what the player typed: the input's label shows it
+    public string value
+    {
+        get { return label.text; }
+        set { label.text = value; }
+    }
 }
 
 public class UIPanel : MonoBehaviour

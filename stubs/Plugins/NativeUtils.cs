@@ -67,7 +67,7 @@ namespace com.gardetro.water.drop
             AchievementSteps[achievementID] = n + numSteps;
         }
 
-        public static void showAd() { BannerShown = true; }
-        public static void hideAd() { BannerShown = false; }
+        public static void showAd() { BannerShown = true; Debug.Log("NativeUtils: banner shown"); }
+        public static void hideAd() { BannerShown = false; Debug.Log("NativeUtils: banner hidden"); }
     }
 }

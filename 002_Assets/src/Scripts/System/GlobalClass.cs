@@ -46,6 +46,16 @@ public class GlobalClass : MonoBehaviour
         }
     }
 
+    //从商店页返回游戏后，把已完成的成就发送到游戏服务
+    void Update()
+    {
+        if (g_bUnlockAchiv)
+        {
+            g_bUnlockAchiv = false;
+            GlobalStatistics.SendAchievementInfo();
+        }
+    }
+
     private T ReadFile<T>(string strClassName) where T : BaseDataFile
     {
         T clsFile = gameObject.AddComponent<T>();

@@ -32,5 +32,6 @@ public class NewBehaviourScript : MonoBehaviour
 
             }
         } while (excelReader.NextResult());
+        excelReader.Close();
     }
 }

@@ -108,6 +108,7 @@ public class UIMainMenu : BaseLggMenu
 			TxtSetingFile.AudioEffectSwitcher(value);
 			m_clsMusicList.SetVolume(TxtSetingFile.GetMusicVolume());
 			m_clsAudioEffectList.SetVolume(TxtSetingFile.GetAudioEffectVolume());
+			GlobalClass.SaveAllFiles();
 		}
 	}
 
