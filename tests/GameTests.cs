@@ -53,6 +53,27 @@ public class GameTests
     }
 
     [Fact]
+    public void ALayoutLeftThroughThePauseDialogComesBackWithoutTheRotateArrow()
+    {
+        Edit(1);
+        ItemCtrlBase end = Items().Single(i => i.m_clsItemType == ItemCtrlBase.ItemGameType.EndPoint);
+        Type_ eEnd = end.m_clsItemCreatType;
+        Vector3 vEnd = end.transform.localPosition, vBall = Ball().transform.localPosition;
+        Place(Type_.AI_IronPlate, 2, 0);
+        Fresh.Run("down " + At(2, 0), "up " + At(2, 0), "down " + At(2, 0), "move " + At(2, 1), "up " + At(2, 1));
+        Fresh.Run("click " + G + "PauseButton", "click " + G + "PauseDialog/Return_Main_Menu_Button", "click Canvas/MainMenu/StartButton");
+        Assert.Equal("Game", Host.Scene);
+        Assert.Equal(vBall, Ball().transform.localPosition);
+        Assert.Equal(vEnd, Items().Single(i => i.m_clsItemType == ItemCtrlBase.ItemGameType.EndPoint).transform.localPosition);
+        Assert.Equal(eEnd, GameManager.GetGameEndType());
+        ItemCtrlBase plate = Items().Single(i => i.m_clsItemCreatType == Type_.AI_IronPlate);
+        Assert.Equal(new Vector3(2, 0, 0), plate.transform.localPosition);
+        Assert.Equal(90, plate.transform.localEulerAngles.z, 3);
+        Assert.Equal(SuccessInfoData.SuccessInfoTypeNameList[(int)eEnd - 26], Fresh.Find<UISprite>(G + "GameMessageDialog/Success_Info").spriteName);
+        Fresh.NoErrors();
+    }
+
+    [Fact]
     public void TheStartMessageShowsTheSuccessConditionAndLeadsToTheEditor()
     {
         Fresh.Start();

@@ -155,7 +155,7 @@ public class ScenceRecorder : BaseDataFile
 
         for (int i = 0; i < m_clsListItem.Length; i++)
         {
-            if(m_clsListItem[i].m_clsItemType == ItemCtrlBase.ItemGameType.Obstacle)
+            if(m_clsListItem[i].m_clsItemType == ItemCtrlBase.ItemGameType.Obstacle || m_clsListItem[i].m_clsItemType == ItemCtrlBase.ItemGameType.RotateArrow)
             {
                 continue;
             }
