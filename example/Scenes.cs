@@ -27,7 +27,7 @@ internal static partial class Scenes
         return lgg;
     }
 
-    // an NGUI number: UIScore over its digit sprites Number1 (units), Number2 (tens), ...
+    // an NGUI number: UIScore over its digit sprites Number1 (first digit, leftmost), Number2, ...
     private static GameObject Score(string name, GameObject parent, int nDigits)
     {
         GameObject go = Go(name, parent, typeof(UIScore));

@@ -69,6 +69,8 @@ public class DataTests
         Assert.Equal(-2, AchievementDataFile.AddEventUseItemData(ItemCtrlBase.ItemType.AIConveyor_Anticlockwise));
         Assert.Equal(-1, AchievementDataFile.AddEventUseItemData(ItemCtrlBase.ItemType.RotateArrow));
         Assert.Equal(2, AchievementDataFile.m_tagItemUseData[(int)ItemCtrlBase.ItemType.AIConveyor]);
+        Assert.Equal(-2, AchievementDataFile.AddEventUseItemData(ItemCtrlBase.ItemType.AIConveyor));
+        Assert.Equal(1, AchievementDataFile.GetData()[(int)AchievementDataFile.AchievementType.UseItemTypeNum10].nCurCount);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // The Game scene's jobs: stage load, layouts, the start message, editing, play and edit, win, fail, pause,
 // the in-game shop, the review prompt and the stage file writer.
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -26,6 +27,11 @@ public class GameTests
         Assert.Equal(Type_.AI_Ball_Red, hard.m_clsItemCreatType);
         Assert.Equal(new Vector3(-1.5f, 2.5f, 0), hard.transform.localPosition);
         Assert.False(hard.gameObject.activeSelf);
+
+        // on a device whose numbers take a decimal comma
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Fresh.Run("scene Game");
+        Assert.Equal(new Vector3(-1.5f, 2.5f, 0), Fixtures()[1].transform.localPosition);
     }
 
     [Fact]

@@ -59,6 +59,16 @@ public class ItemTests
         Assert.False(lift.IsPlay());
         Editor();
         Assert.False(lift.gameObject.activeSelf);
+
+        // back to the editor on its way down, then a new rise
+        Play(1);
+        Fresh.Run("key M", "frames 200");
+        Assert.True(lift.IsPlay() && lift.m_bMoveDown);
+        Editor();
+        Play(1);
+        Fresh.Run("key M", "frames 700");
+        Assert.Equal(0, lift.transform.localPosition.y);
+        Assert.False(lift.IsPlay());
     }
 
     [Fact]

@@ -196,6 +196,13 @@ public class PlayTests
         Assert.False(Fresh.Active("UItems/ItemSelecter"));
         Assert.Equal(1, Time.timeScale);
         Fresh.NoErrors();
+
+        // bought without pressing OK first
+        Fresh.Run("click " + G + "ItemEditorPanle/Shop_Button", "frames 1");
+        Host.Click(items.Single(i => i.Itemid == Type_.AIConveyor).gameObject);
+        Fresh.Run("click UItems/ItemSelecter/SelCount/Plus", "click UItems/ItemSelecter/AddItems");
+        Assert.Equal(0, PlayerData.g_tagPlayerData.m_nMyCoins);
+        Assert.Equal(3, TxtPlayerItemPackage.m_lstPackageItemList.GetData((int)Type_.AIConveyor));
     }
 
     [Fact]

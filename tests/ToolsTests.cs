@@ -1,4 +1,5 @@
 // The stage file writer, the Excel reader, the test menu, game services, achievements and the flippers.
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -30,6 +31,11 @@ public class ToolsTests
         string[] lines = File.ReadAllLines(Path.Combine(data, "Stages/Stage2.txt"));
         Assert.Equal(new[] { "3", "26", "-4.9", "-2.5", "0", "0.5", "0.5" }, lines.Take(7));
         Assert.Equal(19, lines.Length);
+
+        // written on a machine whose numbers take a decimal comma, the file reads the same
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Fresh.Run("key 3");
+        Assert.Equal(lines, File.ReadAllLines(Path.Combine(data, "Stages/Stage2.txt")));
     }
 
     [Fact]
@@ -102,7 +108,10 @@ public class ToolsTests
         Assert.Empty(NativeUtils.Scores);
         Fresh.Run("frames 70");
         Assert.Equal(1, NativeUtils.Scores["GOOGLE_LEADERBOARD_ID"]);
-        Assert.Contains("GOOGLE_ACHIEVEMENT_ID_1", NativeUtils.UnlockedAchievements);
+        Assert.Empty(NativeUtils.UnlockedAchievements);
+        Fresh.Run("frames 60");
+        Assert.Equal(new[] { "GOOGLE_ACHIEVEMENT_ID_1" }, NativeUtils.UnlockedAchievements);
+        Fresh.Run("frames 60");
         Assert.Contains("GOOGLE_ACHIEVEMENT_FinishTheGameWith3M", NativeUtils.UnlockedAchievements);
         Assert.DoesNotContain("GOOGLE_ACHIEVEMENT_GameTimes10", NativeUtils.UnlockedAchievements);
         Fresh.NoErrors();

@@ -95,12 +95,12 @@ public class UIScore : MonoBehaviour
             nStep = 10000;
         }
 
-        if (nTmp / 1000 > 0)
+        else if (nTmp / 1000 > 0)
         {
             nStep = 1000;
         }
 		
-		if (nTmp / 100 > 0)
+		else if (nTmp / 100 > 0)
 		{
 			nStep = 100;
 		}
@@ -254,7 +254,6 @@ public class UIScore : MonoBehaviour
         {
                 N = nNumber % nTmpNum;
                 nNumber /= nTmpNum;
-                nTmpNum *= 10;
 
                 if (n < nNum || ShowZero)
                 {

@@ -107,23 +107,17 @@ public class useapple : MonoBehaviour {
 	void _onReportScore(string message)
 	{
 		Debug.Log("_onReportScore:" + message);
-		if(message == "true")
-		{
-			CmdQueue.Dequeue();
-			if(CmdQueue.Count != 0)
-				UpdateCMD();
-		}
+		CmdQueue.Dequeue();
+		if(CmdQueue.Count != 0)
+			UpdateCMD();
 	}
 	
 	void _onReportProgress(string message)
 	{
 		Debug.Log("_onReportProgress:" + message);
-		if(message == "true")
-		{
-			CmdQueue.Dequeue();
-			if(CmdQueue.Count != 0)
-				UpdateCMD();
-		}
+		CmdQueue.Dequeue();
+		if(CmdQueue.Count != 0)
+			UpdateCMD();
 	}
 	
 	void _onPurchaseItem(string message)
@@ -200,7 +194,7 @@ public class useapple : MonoBehaviour {
 		bool bSucceed = _shareTwitter(sharestr);
 		if(!bSucceed)
 		{
-			Application.OpenURL(TwitterUrl + "?text=" + WWW.EscapeURL(sharestr) + "&amp;lang=" + WWW.EscapeURL(language));
+			Application.OpenURL(TwitterUrl + "?text=" + WWW.EscapeURL(sharestr) + "&lang=" + WWW.EscapeURL(language));
 		}
 	}
 	/// <summary>

@@ -285,10 +285,17 @@ public partial class BaseDataFile : MonoBehaviour
 
         string strData;
 
-        for (int i = 0; i < SETTING_DATA_MAX_VARIABLE; i++)
+        try
         {
-            strData = br.ReadString();
-            m_lstFileData.Add(strData);
+            for (int i = 0; i < SETTING_DATA_MAX_VARIABLE; i++)
+            {
+                strData = br.ReadString();
+                m_lstFileData.Add(strData);
+            }
+        }
+        catch (EndOfStreamException e)
+        {
+            Debug.Log(e.Message);
         }
 
         br.Close();

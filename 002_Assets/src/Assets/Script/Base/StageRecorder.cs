@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -39,7 +40,7 @@ public class StageRecorder : BaseDataFile
         {
             Debug.Log("BaseDataFile::Init() ClassName:" + m_strClassName);
             Init("StageRecorder", true);
-            m_strDefualtFileName = "Stag1.txt";
+            m_strDefualtFileName = "Stage1.txt";
             fileInfo = new FileInfo(Application.dataPath + "/Stages/" + m_strDefualtFileName);
         }
     }
@@ -85,11 +86,11 @@ public class StageRecorder : BaseDataFile
         for (int i = 0; i < MapManager.m_lstItemData.Count; i++)
         {
             m_lstFileData.Add(MapManager.m_lstItemData[i].nID);
-            m_lstFileData.Add(MapManager.m_lstItemData[i].vPos.x);
-            m_lstFileData.Add(MapManager.m_lstItemData[i].vPos.y);
-            m_lstFileData.Add(MapManager.m_lstItemData[i].fRot);
-            m_lstFileData.Add(MapManager.m_lstItemData[i].vScale.x);
-            m_lstFileData.Add(MapManager.m_lstItemData[i].vScale.y);       
+            m_lstFileData.Add(MapManager.m_lstItemData[i].vPos.x.ToString(CultureInfo.InvariantCulture));
+            m_lstFileData.Add(MapManager.m_lstItemData[i].vPos.y.ToString(CultureInfo.InvariantCulture));
+            m_lstFileData.Add(MapManager.m_lstItemData[i].fRot.ToString(CultureInfo.InvariantCulture));
+            m_lstFileData.Add(MapManager.m_lstItemData[i].vScale.x.ToString(CultureInfo.InvariantCulture));
+            m_lstFileData.Add(MapManager.m_lstItemData[i].vScale.y.ToString(CultureInfo.InvariantCulture));       
         }
         return true;
     }
@@ -107,15 +108,15 @@ public class StageRecorder : BaseDataFile
                 MapManager.ItemData_T tagItemData = new MapManager.ItemData_T(0, new Vector2(0.0f, 0.0f), 0.0f,new Vector2(1.0f,1.0f));
                 tagItemData.nID = int.Parse(m_lstFileData[nIndex].ToString());
                 nIndex++;
-                tagItemData.vPos.x = float.Parse(m_lstFileData[nIndex].ToString());
+                tagItemData.vPos.x = float.Parse(m_lstFileData[nIndex].ToString(), CultureInfo.InvariantCulture);
                 nIndex++;
-                tagItemData.vPos.y = float.Parse(m_lstFileData[nIndex].ToString());
+                tagItemData.vPos.y = float.Parse(m_lstFileData[nIndex].ToString(), CultureInfo.InvariantCulture);
                 nIndex++;
-                tagItemData.fRot = float.Parse(m_lstFileData[nIndex].ToString());
+                tagItemData.fRot = float.Parse(m_lstFileData[nIndex].ToString(), CultureInfo.InvariantCulture);
                 nIndex++;
-                tagItemData.vScale.x = float.Parse(m_lstFileData[nIndex].ToString());
+                tagItemData.vScale.x = float.Parse(m_lstFileData[nIndex].ToString(), CultureInfo.InvariantCulture);
                 nIndex++;
-                tagItemData.vScale.y = float.Parse(m_lstFileData[nIndex].ToString());
+                tagItemData.vScale.y = float.Parse(m_lstFileData[nIndex].ToString(), CultureInfo.InvariantCulture);
                 nIndex++;
                 MapManager.m_lstItemData.Add(tagItemData);
             }
@@ -143,15 +144,15 @@ public class StageRecorder : BaseDataFile
             MapManager.ItemData_T tagItemData = new MapManager.ItemData_T(0, new Vector2(0.0f, 0.0f), 0.0f, new Vector2(1.0f, 1.0f));
             tagItemData.nID = int.Parse(strLines[nIndex].ToString());
             nIndex++;
-            tagItemData.vPos.x = float.Parse(strLines[nIndex].ToString());
+            tagItemData.vPos.x = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.vPos.y = float.Parse(strLines[nIndex].ToString());
+            tagItemData.vPos.y = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.fRot = float.Parse(strLines[nIndex].ToString());
+            tagItemData.fRot = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.vScale.x = float.Parse(strLines[nIndex].ToString());
+            tagItemData.vScale.x = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.vScale.y = float.Parse(strLines[nIndex].ToString());
+            tagItemData.vScale.y = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
             nIndex++;
             MapManager.m_lstItemData.Add(tagItemData);
         }

@@ -165,12 +165,12 @@ public class AchievementDataFile : BaseDataFile
 
         if (eType < ItemCtrlBase.ItemType.RotateArrow || eType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise ) //元素id从Wall到AIConveyor_Anticlockwise
         {
-            if (AchievementDataFile.m_tagItemUseData[nItemID] <= 1)
+            if (AchievementDataFile.m_tagItemUseData[nItemID] <= 2)
             {
                 AchievementDataFile.m_tagItemUseData[nItemID]++;
             }
 
-            if (AchievementDataFile.m_tagItemUseData[nItemID] >= 2)
+            if (AchievementDataFile.m_tagItemUseData[nItemID] == 2)
             {
                 int nID = (int)AchievementType.UseItemTypeNum10;
 

@@ -37,7 +37,7 @@ public class usegoogle: MonoBehaviour
 
     static System.Collections.IEnumerator DelayToInvokeDo(System.Action action, float delaySeconds)
     {
-        float pauseEndTime = Time.realtimeSinceStartup + DELAY_TIME;
+        float pauseEndTime = Time.realtimeSinceStartup + DELAY_TIME * delaySeconds;
         while (Time.realtimeSinceStartup < pauseEndTime)
         {
             yield return 0;
@@ -48,7 +48,7 @@ public class usegoogle: MonoBehaviour
     #region shareAPI
     public static void ShareTwitter(string sharestr, string language)
     {
-        Application.OpenURL(TwitterUrl + "?text=" + WWW.EscapeURL(sharestr) + "&amp;lang=" + WWW.EscapeURL(language));
+        Application.OpenURL(TwitterUrl + "?text=" + WWW.EscapeURL(sharestr) + "&lang=" + WWW.EscapeURL(language));
     }
 
     /// <summary>
@@ -162,6 +162,7 @@ public class usegoogle: MonoBehaviour
         if (nowuse == null)
         {
             Debug.LogError(nowuse);
+            return;
         }
         curdelay++;
         nowuse.StartCoroutine(DelayToInvokeDo(() =>
@@ -201,6 +202,7 @@ public class usegoogle: MonoBehaviour
         if (nowuse == null)
         {
             Debug.LogError(nowuse);
+            return;
         }
         curdelay++;
         nowuse.StartCoroutine(DelayToInvokeDo(() =>
@@ -278,6 +280,7 @@ public class usegoogle: MonoBehaviour
         if (nowuse == null)
         {
             Debug.LogError(nowuse);
+            return;
         }
         curdelay++;
         Debug.Log("GoogleSubmitScore curdelay:"+curdelay);
@@ -312,6 +315,7 @@ public class usegoogle: MonoBehaviour
         if (nowuse == null)
         {
             Debug.LogError(nowuse);
+            return;
         }
         curdelay++;
         Debug.Log("GoogleUnlockAch curdelay:"+curdelay);
@@ -345,6 +349,7 @@ public class usegoogle: MonoBehaviour
         if (nowuse == null)
         {
             Debug.LogError(nowuse);
+            return;
         }
         curdelay++;
         nowuse.StartCoroutine(DelayToInvokeDo(() =>

@@ -172,6 +172,8 @@ public class UIBackPack : BaseLggMenu
 	
 	public void OnAddItems()
 	{
+		if(m_Selected)
+			OnOKClicked();
 		if(m_TotalCoin != 0)
 		{
 			TxtPlayerItemPackage.m_lstPackageItemList += m_BuyList;

@@ -93,6 +93,7 @@ public class ElevatorMachine : MonoBehaviour
     {
         Rigidbody2D TargetPos = GetComponent<Rigidbody2D>();
         this.m_nMoveRound = 0;
+        this.m_bMoveDown = false;
         TargetPos.transform.localPosition = new Vector3(Oldpos.x, m_fMinDistance, 0); 
     }
 

@@ -135,7 +135,7 @@ public class FingerEvent : MonoBehaviour
         Transform clsPosEditor = null;
         int nResult = -1;
         int nOrder = -100;
-        Collider2D[] clsArry = Physics2D.OverlapPointAll(GetWorldPos(Input.mousePosition));
+        Collider2D[] clsArry = Physics2D.OverlapPointAll(GetWorldPos(fingerPos));
         if(clsArry.Length>0)
         {
             for (int i=0;i< clsArry.Length;i++)
@@ -160,6 +160,9 @@ public class FingerEvent : MonoBehaviour
 
     void OnFingerUp( int fingerIndex, Vector2 fingerPos, float timeHeldDown )
 	{
+        if (m_fSingleMousEventIndex != fingerIndex)
+            return;
+
         m_bSelected = false;
         if(m_bCreate)
         {
