@@ -6,20 +6,17 @@ public partial class LeftFlipper : MonoBehaviour
 {
     public virtual void SetGameMode(bool bGamePresentation)
     {
-        bool bInput = bGamePresentation;
-        m_bGamePresentation = bInput;
+        m_bGamePresentation = bGamePresentation;
     }
 
     public virtual void UseKeyBoard(bool bKeyBoard)
     {
-        bool bInput = bKeyBoard;
-        m_bUseKeyBoard = bInput;
+        m_bUseKeyBoard = bKeyBoard;
     }
 
     public virtual void SetKeyDwon(bool bKeyDown)
     {
-        bool bInput = bKeyDown;
-        button = bInput;
+        button = bKeyDown;
         if (button)
         {
             m_AudioClip.Play();

@@ -6,14 +6,12 @@ public partial class RightFlipper : MonoBehaviour
 {
     public virtual void UseKeyBoard(bool bKeyBoard)
     {
-        bool bInput = bKeyBoard;
-        m_bUseKeyBoard = bInput;
+        m_bUseKeyBoard = bKeyBoard;
     }
 
     public virtual void SetKeyDwon(bool bKeyDown)
     {
-        bool bInput = bKeyDown;
-        button = bInput;
+        button = bKeyDown;
         if (button)
         {
             m_AudioClip.Play();

@@ -192,11 +192,11 @@ public class AchievementDataFile : BaseDataFile
                 return m_tagAchievementData[nID].nCurCount;
             }
 
-            return (int)-2;
+            return -2;
         }
         else
         { 
-            return (int)-1;
+            return -1;
         }
 
     }

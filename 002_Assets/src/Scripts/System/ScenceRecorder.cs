@@ -258,7 +258,7 @@ public class ScenceRecorder : BaseDataFile
     private ItemCtrlBase CreateItemWithType( int eItemType ,Vector3 pos, Vector3 rotation )
     {
         pos.z = 0;
-        ItemCtrlBase Tmp = Instantiate(m_lstItemListTemplate[eItemType], pos, Quaternion.Euler(rotation)) as ItemCtrlBase;
+        ItemCtrlBase Tmp = Instantiate(m_lstItemListTemplate[eItemType], pos, Quaternion.Euler(rotation));
         float scale = Tmp.transform.localScale.x;
         Tmp.transform.parent = this.transform;
         Tmp.transform.localScale = new Vector3(scale, scale, scale);

@@ -28,7 +28,7 @@ public class ConveyorBelt : MonoBehaviour
 		float fValue = clsRigidbody2D.mass / 0.01f * m_fMaxmagnitude;
      
         Debug.Log(transform.name +"  OnTriggerStay2D");
-		m_vShowDir = (Vector2)(m_vEndPos.position - m_vStartPos.position);
+		m_vShowDir = m_vEndPos.position - m_vStartPos.position;
         clsRigidbody2D.AddForce(m_vShowDir.normalized * fValue, ForceMode2D.Force);
 
 		if(clsRigidbody2D.velocity.magnitude > m_fMaxmagnitude)

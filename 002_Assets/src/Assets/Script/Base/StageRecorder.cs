@@ -137,22 +137,22 @@ public class StageRecorder : BaseDataFile
     public void TextAssetRead()
     {
         string[] strLines = m_clsFileData[nCurStage - 1].text.Split('\n');
-        int nItemCount = int.Parse(strLines[0].ToString());
+        int nItemCount = int.Parse(strLines[0]);
         int nIndex = 1;
         for (int i = 0; i < nItemCount; i++)
         {
             MapManager.ItemData_T tagItemData = new MapManager.ItemData_T(0, new Vector2(0.0f, 0.0f), 0.0f, new Vector2(1.0f, 1.0f));
-            tagItemData.nID = int.Parse(strLines[nIndex].ToString());
+            tagItemData.nID = int.Parse(strLines[nIndex]);
             nIndex++;
-            tagItemData.vPos.x = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
+            tagItemData.vPos.x = float.Parse(strLines[nIndex], CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.vPos.y = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
+            tagItemData.vPos.y = float.Parse(strLines[nIndex], CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.fRot = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
+            tagItemData.fRot = float.Parse(strLines[nIndex], CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.vScale.x = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
+            tagItemData.vScale.x = float.Parse(strLines[nIndex], CultureInfo.InvariantCulture);
             nIndex++;
-            tagItemData.vScale.y = float.Parse(strLines[nIndex].ToString(), CultureInfo.InvariantCulture);
+            tagItemData.vScale.y = float.Parse(strLines[nIndex], CultureInfo.InvariantCulture);
             nIndex++;
             MapManager.m_lstItemData.Add(tagItemData);
         }

@@ -40,7 +40,7 @@ public class ItemSwingtCtrl : ItemCtrlBase
 
             if (m_clsNals == null)
             {
-                m_clsNals = Instantiate(m_clsNalsTmp, m_clsRot_Node.position, m_clsRot_Node.rotation) as Rigidbody2D;
+                m_clsNals = Instantiate(m_clsNalsTmp, m_clsRot_Node.position, m_clsRot_Node.rotation);
                 m_clsNals.transform.parent = this.transform.parent;
                 m_clsWheelJoint2D.connectedBody = m_clsNals;
             }

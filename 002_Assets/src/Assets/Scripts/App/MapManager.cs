@@ -77,7 +77,7 @@ public class MapManager : MonoBehaviour {
                 continue;
             }
             int nID = m_lstItemData[i].nID;
-            Transform clsItem = Instantiate(m_ItemPrebList[nID], m_ItemPrebList[nID].position, m_ItemPrebList[nID].rotation) as Transform;
+            Transform clsItem = Instantiate(m_ItemPrebList[nID], m_ItemPrebList[nID].position, m_ItemPrebList[nID].rotation);
             clsItem.parent = transform;
             clsItem.localPosition = new Vector3(m_lstItemData[i].vPos.x, m_lstItemData[i].vPos.y,  clsItem.transform.position.z);
             clsItem.transform.rotation = Quaternion.Euler(0, 0, m_lstItemData[i].fRot);

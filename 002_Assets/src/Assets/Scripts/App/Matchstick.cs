@@ -86,7 +86,7 @@ public class Matchstick : MonoBehaviour {
             m_clsMatchstickHead.enabled = false;
             if (m_clsFire == null)
             {
-                m_clsFire = Instantiate(m_clsFireAnimTamplate, m_clsFirePoint.position, m_clsFirePoint.rotation) as Transform;
+                m_clsFire = Instantiate(m_clsFireAnimTamplate, m_clsFirePoint.position, m_clsFirePoint.rotation);
                 m_clsFire.parent = m_clsFirePoint;
                 m_clsFire.localScale = new Vector3(1, 1, 1);
             }

@@ -56,6 +56,6 @@ public class RotateArrowCtrl : ItemCtrlBase
     }
     public ItemCtrlBase GetTarget()
     {
-        return (ItemCtrlBase)m_clsRotateTarget;
+        return m_clsRotateTarget;
     }
 }

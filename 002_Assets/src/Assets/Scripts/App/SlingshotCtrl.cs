@@ -23,7 +23,7 @@ public class SlingshotCtrl : MonoBehaviour
             return;
         if (collision.GetComponent<Rigidbody2D>() && collision.transform != transform.parent && collision.transform != transform)
         {
-            m_vShowDir =(Vector2) (m_clsTargetDir.position - transform.position);
+            m_vShowDir = m_clsTargetDir.position - transform.position;
             collision.GetComponent<Rigidbody2D>().AddForce(m_vShowDir.normalized * m_fMaxmagnitude, ForceMode2D.Force);
             if (collision.GetComponent<Rigidbody2D>().velocity.magnitude > m_fMaxmagnitude)
             {

@@ -37,8 +37,6 @@ public class SelectStageButton : MonoBehaviour {
         m_clsUIScore.SetScoreText(m_nStageID);
 
 
-       GameObject gameObject;
-        gameObject = base.gameObject;
         UIEventListener.Get(gameObject).onClick = this.OnSelectStagDown;
 
         m_clsUIImageButton = GetComponent<UIImageButton>();

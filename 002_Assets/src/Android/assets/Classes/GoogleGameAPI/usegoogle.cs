@@ -68,10 +68,8 @@ public class usegoogle: MonoBehaviour
 
     public static bool IsSignIn()
     {
-        bool bSigned = false;
         AndroidJavaClass clsNative = new AndroidJavaClass(NATIVE_UTILS_CLASS);
-        bSigned = clsNative.CallStatic<bool>("isSignedIn");
-        return bSigned;
+        return clsNative.CallStatic<bool>("isSignedIn");
     }
     #region virtual callback
     //支付成功回调
@@ -170,9 +168,7 @@ public class usegoogle: MonoBehaviour
             try
             {
                 AndroidJavaClass clsNative = new AndroidJavaClass(NATIVE_UTILS_CLASS);
-                bool tmpsign = false;
-                tmpsign = IsSignIn();
-                if (tmpsign)
+                if (IsSignIn())
                 {
                     clsNative.CallStatic("showAchievements");
                 }
@@ -210,9 +206,7 @@ public class usegoogle: MonoBehaviour
             try
             {
                 AndroidJavaClass clsNative = new AndroidJavaClass(NATIVE_UTILS_CLASS);
-                bool tmpsign = false;
-                tmpsign = IsSignIn();
-                if (tmpsign)
+                if (IsSignIn())
                 {
                     clsNative.CallStatic("showLeaderboards");
                 }
@@ -289,9 +283,7 @@ public class usegoogle: MonoBehaviour
             try
             {
                 AndroidJavaClass clsNative = new AndroidJavaClass(NATIVE_UTILS_CLASS);
-                bool tmpsign = false;
-                tmpsign = IsSignIn();
-				if (tmpsign)
+				if (IsSignIn())
                 {
                     clsNative.CallStatic("submitScore", leaderboardID, (long)score);
                 }
@@ -324,9 +316,7 @@ public class usegoogle: MonoBehaviour
             try
             {
                 AndroidJavaClass clsNative = new AndroidJavaClass(NATIVE_UTILS_CLASS);
-                bool tmpsign = false;
-                tmpsign = IsSignIn();
-                if (tmpsign)
+                if (IsSignIn())
                 {
                     clsNative.CallStatic("unlockAchievement", AchID);
                 }
@@ -357,9 +347,7 @@ public class usegoogle: MonoBehaviour
                 try
                 {
                     AndroidJavaClass clsNative = new AndroidJavaClass(NATIVE_UTILS_CLASS);
-                    bool tmpsign = false;
-                    tmpsign = IsSignIn();
-                    if (tmpsign)
+                    if (IsSignIn())
                     {
                         clsNative.CallStatic("incrementAchievement", AchID, numstep);
                     }

@@ -81,7 +81,7 @@ public class UIBackPack : BaseLggMenu
 		{
 			if(!(bool)test["Items"][i]["sell"])
 				continue;
-			SItem itm = Instantiate(ItemPrefab) as SItem;
+			SItem itm = Instantiate(ItemPrefab);
 			itm.transform.parent = ct;
 			itm.transform.localPosition = new Vector3(i1 % rowcount * hoffset + hstart, -i1 / rowcount * voffset - vstart, 0);
 			itm.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);

@@ -496,7 +496,7 @@ public class FingerEvent : MonoBehaviour
     {
         Vector3 nowPos = GetWorldPos(Input.mousePosition);
         nowPos.z = 0.0f;
-        Transform clsNewEditor= (Transform)Instantiate(clsItem, nowPos,Quaternion.Euler(new Vector3(0,0,0)));
+        Transform clsNewEditor= Instantiate(clsItem, nowPos,Quaternion.Euler(new Vector3(0,0,0)));
         float fScale = clsNewEditor.localScale.x;
         clsNewEditor.parent = transform;
         clsNewEditor.localScale = new Vector3(fScale, fScale, fScale);

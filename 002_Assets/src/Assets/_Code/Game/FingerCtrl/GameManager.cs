@@ -140,7 +140,7 @@ public class GameManager : MonoBehaviour
         float fRange = UnityEngine.Random.Range(Min_Begin_PosY, Max_Begin_PosY);
         Vector3 vPos = new Vector3(PosX, fRange, 0);
 
-        ItemCtrlBase clsItemCtrlBase = (ItemCtrlBase)Instantiate(m_lstBeginItemList[randomInt], vPos,Quaternion.Euler(new Vector3(0,0,0)));
+        ItemCtrlBase clsItemCtrlBase = Instantiate(m_lstBeginItemList[randomInt], vPos,Quaternion.Euler(new Vector3(0,0,0)));
         clsItemCtrlBase.transform.parent = transform;
         clsItemCtrlBase.transform.localPosition = vPos;
         //匹配府工厂创建出来的物体大小
@@ -154,7 +154,7 @@ public class GameManager : MonoBehaviour
         float fRange = UnityEngine.Random.Range(Min_End_PosY, Max_End_PosY);
         Vector3 vPos = new Vector3(PosX, fRange, 0);
 
-        ItemCtrlBase clsItemCtrlBase = (ItemCtrlBase)Instantiate(m_lstEndItemList[randomInt], vPos, m_lstEndItemList[randomInt].transform.rotation);
+        ItemCtrlBase clsItemCtrlBase = Instantiate(m_lstEndItemList[randomInt], vPos, m_lstEndItemList[randomInt].transform.rotation);
 
         clsItemCtrlBase.transform.parent = transform;
         clsItemCtrlBase.transform.localPosition = vPos;
@@ -171,7 +171,7 @@ public class GameManager : MonoBehaviour
         for (int i = 0; i< m_clsItemCtrlList.Length; i++)
         {
 
-            if((int)m_clsItemCtrlList[i].m_clsItemCreatType>(int)ItemCtrlBase.ItemType.AI_Ball_Bule && (int)m_clsItemCtrlList[i].m_clsItemCreatType<(int)ItemCtrlBase.ItemType.AI_Ball_Red || m_clsItemCtrlList[i].m_clsItemCreatType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise)
+            if(m_clsItemCtrlList[i].m_clsItemCreatType>ItemCtrlBase.ItemType.AI_Ball_Bule && m_clsItemCtrlList[i].m_clsItemCreatType<ItemCtrlBase.ItemType.AI_Ball_Red || m_clsItemCtrlList[i].m_clsItemCreatType == ItemCtrlBase.ItemType.AIConveyor_Anticlockwise)
             {
                 if (m_clsItemCtrlList[i].transform.parent.name.Equals("AIRotateArrow"))
                 {
