@@ -59,7 +59,7 @@ public class AchievementDataFile : BaseDataFile
         new AchievementData_T(AchievementType.GameOverTimes50, 50),
         new AchievementData_T(AchievementType.VisitMoreGame, 1),
         new AchievementData_T(AchievementType.UseItemTypeNum10, 10),
-        new AchievementData_T(AchievementType.UseItemTypeALL, 18),
+        new AchievementData_T(AchievementType.UseItemTypeALL, MAX_EDITABLE_COUNT),
         new AchievementData_T(AchievementType.FinishTheGameWith3M, 1),
         new AchievementData_T(AchievementType.FinishTheGameWith5M, 1),
         new AchievementData_T(AchievementType.FinishTheGameWith10M, 1),

@@ -63,9 +63,9 @@ public class PauseDlgBegin : BaseMenu {
         base.OnInitLanguageUIData();
 
         ItemCtrlBase.ItemType eGameEnd = GameManager.GetGameEndType();
-        int nInt = (int)eGameEnd - 26;
+        int nIndex = (int)eGameEnd - (int)ItemCtrlBase.ItemType.AI_End_Item_Hole;
 
-        m_clsSuccess_Info.spriteName = SuccessInfoData.SuccessInfoTypeNameList[nInt];
+        m_clsSuccess_Info.spriteName = SuccessInfoData.SuccessInfoTypeNameList[nIndex];
         m_clsSuccess_Info.MakePixelPerfect();
 
         foreach (UIImageButton clsImageButton in m_lstUIImageButton)

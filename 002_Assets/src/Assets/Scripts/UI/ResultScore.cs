@@ -44,7 +44,7 @@ public class ResultScore : BaseMenu {
 
         m_clsUIScore.SetScoreText((int)m_eSate);
 
-        if ((int)TxtSetingFile.GetGameMode()== 0)
+        if (TxtSetingFile.GetGameMode() == TxtSetingFile.GameMode.Normal)
         {
             TxtUserFile.SetCurStageScores(GlobalClass.GetScenceID(), (int)m_eSate);
         }
@@ -55,7 +55,7 @@ public class ResultScore : BaseMenu {
 
         int nScore = TxtUserFile.GetUserTotalScores() + TxtUserHardModeFile.GetUserTotalScores();
 
-        if (GlobalClass.GetScenceID()== 20 && (int)TxtSetingFile.GetGameMode() == 0)
+        if (GlobalClass.GetScenceID()== 20 && TxtSetingFile.GetGameMode() == TxtSetingFile.GameMode.Normal)
         {
             TxtSetingFile.LockHardMode(false);
         }
@@ -196,7 +196,7 @@ public class ResultScore : BaseMenu {
                 }
                 break;
             case 20:
-                if ((int)TxtSetingFile.GetGameMode() == 0)
+                if (TxtSetingFile.GetGameMode() == TxtSetingFile.GameMode.Normal)
                 {
                     if (GlobalClass.g_bUsePlugs)
                     {
