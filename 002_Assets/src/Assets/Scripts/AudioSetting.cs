@@ -50,10 +50,10 @@ public class AudioSetting : BaseMenu
 		SetSwither(true);
 	}
 
-	private void SetSwither(bool bNO)
+	private void SetSwither(bool bIsON)
 	{
-		SetMusicVolume(bNO);
-		SetAudioEffectVolume(bNO);
+		SetMusicVolume(bIsON);
+		SetAudioEffectVolume(bIsON);
 
 		if(TxtSetingFile.IsMusicON() == true)
 		{

@@ -21,7 +21,7 @@ public class MainSceneInit:MonoBehaviour
 		m_clsAlleVanAds = GetComponent<AlleVanAds>();
 	}
 
-	public IEnumerator RequestQuickLogin(string language)
+	public IEnumerator RequestAds(string language)
 	{
 		string pagename	= "com.allevan.korokoro";
 		string dt = "1";

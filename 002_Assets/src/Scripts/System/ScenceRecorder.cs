@@ -166,15 +166,15 @@ public class ScenceRecorder : BaseDataFile
             //物体Tag
             m_lstFileData.Add(m_clsListItem[i].tag);
             //物体位置
-            Vector3 CoinPos = m_clsListItem[i].GetEditPosition()+m_clsListItem[i].transform.parent.transform.localPosition;
-            m_lstFileData.Add(CoinPos.x);
-            m_lstFileData.Add(CoinPos.y);
-            m_lstFileData.Add(CoinPos.z);
+            Vector3 vPos = m_clsListItem[i].GetEditPosition()+m_clsListItem[i].transform.parent.transform.localPosition;
+            m_lstFileData.Add(vPos.x);
+            m_lstFileData.Add(vPos.y);
+            m_lstFileData.Add(vPos.z);
             //物体旋转
-            Vector3 CoinRot = m_clsListItem[i].GetEditRotation() + m_clsListItem[i].transform.parent.transform.localEulerAngles;
-            m_lstFileData.Add(CoinRot.x);
-            m_lstFileData.Add(CoinRot.y);
-            m_lstFileData.Add(CoinRot.z);
+            Vector3 vRot = m_clsListItem[i].GetEditRotation() + m_clsListItem[i].transform.parent.transform.localEulerAngles;
+            m_lstFileData.Add(vRot.x);
+            m_lstFileData.Add(vRot.y);
+            m_lstFileData.Add(vRot.z);
         }
         return true;
     }
@@ -208,7 +208,7 @@ public class ScenceRecorder : BaseDataFile
             for (int i = 0; i < nItemCount; i++)
             {
                 //物体类型
-                ItemCtrlBase.ItemType nType = (ItemCtrlBase.ItemType)(int.Parse(m_lstFileData[nIndex].ToString()));
+                ItemCtrlBase.ItemType eType = (ItemCtrlBase.ItemType)(int.Parse(m_lstFileData[nIndex].ToString()));
                 nIndex += 1;
                 //物体名字
                 string strName = m_lstFileData[nIndex].ToString();
@@ -217,22 +217,22 @@ public class ScenceRecorder : BaseDataFile
                 string strTagName = m_lstFileData[nIndex].ToString();
                 nIndex += 1;
                 //物体位置
-                Vector3 CoinPos = Vector3.zero;
-                CoinPos.x = float.Parse(m_lstFileData[nIndex].ToString());
+                Vector3 vPos = Vector3.zero;
+                vPos.x = float.Parse(m_lstFileData[nIndex].ToString());
                 nIndex += 1;
-                CoinPos.y = float.Parse(m_lstFileData[nIndex].ToString());
+                vPos.y = float.Parse(m_lstFileData[nIndex].ToString());
                 nIndex += 1;
-                CoinPos.z = float.Parse(m_lstFileData[nIndex].ToString());
+                vPos.z = float.Parse(m_lstFileData[nIndex].ToString());
                 nIndex += 1;
                 //物体旋转
-                Vector3 CoinRot = Vector3.zero;
-                CoinRot.x = float.Parse(m_lstFileData[nIndex].ToString());
+                Vector3 vRot = Vector3.zero;
+                vRot.x = float.Parse(m_lstFileData[nIndex].ToString());
                 nIndex += 1;
-                CoinRot.y = float.Parse(m_lstFileData[nIndex].ToString());
+                vRot.y = float.Parse(m_lstFileData[nIndex].ToString());
                 nIndex += 1;
-                CoinRot.z = float.Parse(m_lstFileData[nIndex].ToString());
+                vRot.z = float.Parse(m_lstFileData[nIndex].ToString());
                 nIndex += 1;
-                if (CoinPos.x > -0.000001f && CoinPos.x < 0.000001f)
+                if (vPos.x > -0.000001f && vPos.x < 0.000001f)
                 {
                     bItemNull = true;
                     s_bExitScenceFile = false;
@@ -240,11 +240,11 @@ public class ScenceRecorder : BaseDataFile
 
                 if (!bItemNull)
                 {
-                    ItemCtrlBase Coin = CreateItemWithType((int)nType, CoinPos, CoinRot);
-                    Coin.gameObject.name = strName;
-                    if(Coin.m_clsItemType ==ItemCtrlBase.ItemGameType.EndPoint)
+                    ItemCtrlBase clsItem = CreateItemWithType((int)eType, vPos, vRot);
+                    clsItem.gameObject.name = strName;
+                    if(clsItem.m_clsItemType ==ItemCtrlBase.ItemGameType.EndPoint)
                     {
-                        m_CurGameEndType = Coin.m_clsItemCreatType;
+                        m_CurGameEndType = clsItem.m_clsItemCreatType;
                     }
                 }
             }

@@ -19,7 +19,7 @@ public class UIScore : MonoBehaviour
     public ScoreAligningType m_nScoreAligningType;
     public float m_fAligningStep;
 
-    Vector3 m_clsBasePos;
+    Vector3 m_vBasePos;
     int m_nCurScore = -1;
     int m_nTargetScore = -1;
 	private UISprite[] m_lstScoreSprite;
@@ -54,7 +54,7 @@ public class UIScore : MonoBehaviour
             }
             if (m_nScoreAligningType == ScoreAligningType.Center)
             {
-                m_clsBasePos = base.transform.localPosition;
+                m_vBasePos = base.transform.localPosition;
             }
         }
         SetScoreText(1);
@@ -172,7 +172,7 @@ public class UIScore : MonoBehaviour
         if (m_nScoreAligningType == ScoreAligningType.Center)
         {
             int nDiff = nNum - 1;
-            base.transform.localPosition = new Vector3(m_clsBasePos.x+m_fAligningStep*nDiff,m_clsBasePos.y,m_clsBasePos.z);
+            base.transform.localPosition = new Vector3(m_vBasePos.x+m_fAligningStep*nDiff,m_vBasePos.y,m_vBasePos.z);
         }
         for (; n < m_nMaxScoreCount; n++)
         {

@@ -54,10 +54,10 @@ public class MapManager : MonoBehaviour {
         Debug.Log(m_lstItemData.Count);
         CreateMap();
         TimeClock clsALClock = GameObject.Find("UI Root/Camera/Anchor/GameMenu/TimeClocke/").GetComponent<TimeClock>();
-        int nMaxTime = m_fStageMaxTime[GlobalClass.GetScenceID() - 1];
+        int nMaxTime = m_nStageMaxTime[GlobalClass.GetScenceID() - 1];
         clsALClock.InitTimer(nMaxTime, nMaxTime);
     }
-    private int[] m_fStageMaxTime = new int[] {20,20,20,
+    private int[] m_nStageMaxTime = new int[] {20,20,20,
        20,20,20,
        20,20,24,
        24,32,28,

@@ -14,7 +14,7 @@ public class ResultDialog : BaseMenu
 
     bool m_bInit = false;
 
-    string m_clsGameTime;
+    string m_strGameTime;
 
     private ReviewDlg m_clsReviewDlg;
 
@@ -63,26 +63,26 @@ public class ResultDialog : BaseMenu
     void OnShareButtonToTwitterDown(GameObject button)
     {
         string strTweet;
-        string strText2;
+        string strLanguage;
 
         if (Lgg.LanguageType.JP == Lgg.s_LanguageType)
         {
-            strTweet = "CLEAR TIME " + m_clsGameTime + "\nあなたも最速タイムに挑戦しよう！\n#カラクリころころ\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
-            strText2 = "jp";
+            strTweet = "CLEAR TIME " + m_strGameTime + "\nあなたも最速タイムに挑戦しよう！\n#カラクリころころ\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
+            strLanguage = "jp";
         }
         else
         {
-            strTweet = "CLEAR TIME " + m_clsGameTime + "\nTry and beat my time!\n#DeviceGears\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
-            strText2 = "en";
+            strTweet = "CLEAR TIME " + m_strGameTime + "\nTry and beat my time!\n#DeviceGears\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
+            strLanguage = "en";
         }
 
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            useapple.ShareTwitter(strTweet, strText2);
+            useapple.ShareTwitter(strTweet, strLanguage);
         }
         else
         {
-            usegoogle.ShareTwitter(strTweet, strText2);
+            usegoogle.ShareTwitter(strTweet, strLanguage);
         }
 
         Debug.Log("" + strTweet);
@@ -92,17 +92,17 @@ public class ResultDialog : BaseMenu
     {
 
         string strTweet;
-        string strText2;
+        string strLanguage;
 
         if (Lgg.LanguageType.JP == Lgg.s_LanguageType)
         {
-            strTweet = "CLEAR TIME " + m_clsGameTime + "\nあなたも最速タイムに挑戦しよう！\n#カラクリころころ\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
-            strText2 = "jp";
+            strTweet = "CLEAR TIME " + m_strGameTime + "\nあなたも最速タイムに挑戦しよう！\n#カラクリころころ\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
+            strLanguage = "jp";
         }
         else
         {
-            strTweet = "CLEAR TIME " + m_clsGameTime + "\nTry and beat my time!\n#DeviceGears\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
-            strText2 = "en";
+            strTweet = "CLEAR TIME " + m_strGameTime + "\nTry and beat my time!\n#DeviceGears\n[iOS]https://app.example/ios \n[Android]https://app.example/android \n";
+            strLanguage = "en";
         }
 
         if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -137,7 +137,7 @@ public class ResultDialog : BaseMenu
 
         m_clsGameTimer.SetTime(nTime);
 
-        m_clsGameTime = m_clsGameTimer.GetTime(nTime);
+        m_strGameTime = m_clsGameTimer.GetTime(nTime);
 
         int nCoins = CaculateCoin(nTime);
         m_clsUICoins.SetCoin(nCoins);

@@ -16,7 +16,7 @@ public class ResultScore : BaseMenu {
     public AudioSource[] m_AudioClip = new AudioSource[3];
 
 
-    string m_clsSuccessState = "NULL";
+    string m_strSuccessState = "NULL";
     void Awake()
     {
         m_clsResult_icon = transform.FindChild("Result_Icon").GetComponent<UISprite>();
@@ -39,7 +39,7 @@ public class ResultScore : BaseMenu {
         base.OnShow();
 
         m_eSate = SuccessState.GOOD;
-        m_clsSuccessState = "GOOD";
+        m_strSuccessState = "GOOD";
         SetResult(m_eSate);
 
         m_clsUIScore.SetScoreText((int)m_eSate);
@@ -250,6 +250,6 @@ public class ResultScore : BaseMenu {
 
     public string GetStateText()
     {
-        return m_clsSuccessState;
+        return m_strSuccessState;
     }
 }

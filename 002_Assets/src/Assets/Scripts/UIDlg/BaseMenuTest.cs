@@ -16,11 +16,11 @@ public class BaseMenuTest : MonoBehaviour
 	
 	protected bool m_bSendMessage = true;
 
-	protected Vector3 m_fBornPos = Vector3.zero;
+	protected Vector3 m_vBornPos = Vector3.zero;
 	
 	private void Awake()
 	{
-		m_fBornPos = gameObject.transform.position;
+		m_vBornPos = gameObject.transform.position;
 	}
 
 	private void InitLanguageUIData()
@@ -52,7 +52,7 @@ public class BaseMenuTest : MonoBehaviour
 		} 
 		else
 		{
-			gameObject.transform.position = m_fBornPos;
+			gameObject.transform.position = m_vBornPos;
 		}
 	}
 	

@@ -254,7 +254,7 @@ public class GameMenu : MonoBehaviour
 		
 	}
 
-	private void OnNextStage(GameObject butto)
+	private void OnNextStage(GameObject button)
 	{
 		SetGameMode(GameManager.Game_Type.GameOver);
 

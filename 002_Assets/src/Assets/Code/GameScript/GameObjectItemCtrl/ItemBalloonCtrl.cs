@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class ItemBalloonCtrl : ItemCtrlBase {
     private SpriteRenderer[] m_lstSpriteRenderer;
-    private int[] n_nOlderList;
+    private int[] m_nOldOrderList;
     private BallAndWeightItem m_clsBallAndWeightItem;
 
     protected override void OnInit()
     {
         base.OnInit();
         m_lstSpriteRenderer = GetComponentsInChildren<SpriteRenderer>();
-        n_nOlderList = new int[m_lstSpriteRenderer.Length];
+        m_nOldOrderList = new int[m_lstSpriteRenderer.Length];
         for (int i = 0; i < m_lstSpriteRenderer.Length; i++)
         {
-            n_nOlderList[i] = m_lstSpriteRenderer[i].sortingOrder;
+            m_nOldOrderList[i] = m_lstSpriteRenderer[i].sortingOrder;
         }
         m_clsBallAndWeightItem = GetComponentInChildren<BallAndWeightItem>();
     }
@@ -24,16 +24,16 @@ public class ItemBalloonCtrl : ItemCtrlBase {
         {
             for (int i = 0; i < m_lstSpriteRenderer.Length; i++)
             {
-                m_lstSpriteRenderer[i].sortingOrder = n_nOlderList[i] + Edit_Order;
-                Debug.Log(n_nOlderList[i]);
+                m_lstSpriteRenderer[i].sortingOrder = m_nOldOrderList[i] + Edit_Order;
+                Debug.Log(m_nOldOrderList[i]);
             }
         }
         else
         {
             for (int i = 0; i < m_lstSpriteRenderer.Length; i++)
             {
-                n_nOlderList[i] = m_lstSpriteRenderer[i].sortingOrder = n_nOlderList[i];
-                Debug.Log(n_nOlderList[i]);
+                m_nOldOrderList[i] = m_lstSpriteRenderer[i].sortingOrder = m_nOldOrderList[i];
+                Debug.Log(m_nOldOrderList[i]);
             }
         }
         return bResult;

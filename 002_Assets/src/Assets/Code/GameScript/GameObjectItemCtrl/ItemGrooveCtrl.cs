@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class ItemGrooveCtrl : ItemCtrlBase {
     private SpriteRenderer[] m_lstSpriteRenderer;
-    private int[] n_nOlderList;
+    private int[] m_nOldOrderList;
 
     private Collider2D[] m_clsCollider2DList;
     protected override void OnInit()
     {
         base.OnInit();
         m_lstSpriteRenderer = GetComponentsInChildren<SpriteRenderer>();
-        n_nOlderList = new int[m_lstSpriteRenderer.Length];
+        m_nOldOrderList = new int[m_lstSpriteRenderer.Length];
         for(int i = 0;i < m_lstSpriteRenderer.Length; i++)
         {
-            n_nOlderList[i] = m_lstSpriteRenderer[i].sortingOrder;
+            m_nOldOrderList[i] = m_lstSpriteRenderer[i].sortingOrder;
         }
         m_clsCollider2DList =transform.GetComponentsInChildren<Collider2D>();
 
@@ -26,14 +26,14 @@ public class ItemGrooveCtrl : ItemCtrlBase {
         {
             for (int i = 0;i < m_lstSpriteRenderer.Length; i++)
             {
-                m_lstSpriteRenderer[i].sortingOrder = n_nOlderList[i] + Edit_Order;
+                m_lstSpriteRenderer[i].sortingOrder = m_nOldOrderList[i] + Edit_Order;
             }
         }
         else
         {
             for (int i = 0; i < m_lstSpriteRenderer.Length; i++)
             {
-                n_nOlderList[i] = m_lstSpriteRenderer[i].sortingOrder = n_nOlderList[i];
+                m_nOldOrderList[i] = m_lstSpriteRenderer[i].sortingOrder = m_nOldOrderList[i];
             }
         }
         return bResult;

@@ -73,13 +73,13 @@ public class UIBackPack : BaseLggMenu
 	public void LoadItems()
 	{
 		m_ContainerFactory = GameObject.Find("UI Root/Camera/Anchor/GameMenu/ItemEditorPanle/ItemListContainer").GetComponent<ContainerFactory>();
-		JsonData test = JsonMapper.ToObject(m_ItemInfo.text);
+		JsonData itemInfo = JsonMapper.ToObject(m_ItemInfo.text);
 		Transform ct = transform.Find("Items/Viewport/Content");
 		ToggleGroup tgp = ct.GetComponent<ToggleGroup>();
 		int i = 0, i1 = 0;
-		for(; i < test["Items"].Count; ++i)
+		for(; i < itemInfo["Items"].Count; ++i)
 		{
-			if(!(bool)test["Items"][i]["sell"])
+			if(!(bool)itemInfo["Items"][i]["sell"])
 				continue;
 			SItem itm = Instantiate(ItemPrefab);
 			itm.transform.parent = ct;
@@ -90,8 +90,8 @@ public class UIBackPack : BaseLggMenu
 			{
 				SelectItem(itm);
 			});
-			Sprite spt = Lgg.getGUISprite(test["Items"][i]["icon"].ToString());
-			itm.SetItem(spt, (ItemCtrlBase.ItemType)(int)test["Items"][i]["id"]);
+			Sprite spt = Lgg.getGUISprite(itemInfo["Items"][i]["icon"].ToString());
+			itm.SetItem(spt, (ItemCtrlBase.ItemType)(int)itemInfo["Items"][i]["id"]);
 			itm.CoinCount = 0;
 			++i1;
 		}

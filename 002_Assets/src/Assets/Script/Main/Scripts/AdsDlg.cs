@@ -12,7 +12,7 @@ public class AdsDlg : MonoBehaviour
 	IEnumerator RequestAndShow(GameObject clsAds)
 	{
 		MainSceneInit clsMainSceneInit = clsAds.GetComponent<MainSceneInit>();
-		yield return clsMainSceneInit.RequestQuickLogin(Lgg.s_LanguageType == Lgg.LanguageType.JP ? "jp" : "en");
+		yield return clsMainSceneInit.RequestAds(Lgg.s_LanguageType == Lgg.LanguageType.JP ? "jp" : "en");
 		if (clsMainSceneInit.GetTexture())
 		{
 			clsAds.GetComponent<AlleVanAds>().Show(true);

@@ -43,15 +43,15 @@ public class ElevatorMachine : MonoBehaviour
 
     private bool MoveUpAndDown(bool bDown)            
     {
-        Rigidbody2D TargetPos = GetComponent<Rigidbody2D>();
+        Rigidbody2D clsRigidbody2D = GetComponent<Rigidbody2D>();
         if (bDown)
         {
 
             m_fTestTime += Time.deltaTime;
-            TargetPos.transform.Translate(-Vector3.up * Time.deltaTime * m_fSpeed);
-            if (TargetPos.transform.localPosition.y <= m_fMinDistance)
+            clsRigidbody2D.transform.Translate(-Vector3.up * Time.deltaTime * m_fSpeed);
+            if (clsRigidbody2D.transform.localPosition.y <= m_fMinDistance)
             {
-                TargetPos.transform.localPosition = new Vector3(Oldpos.x, m_fMinDistance, 0);
+                clsRigidbody2D.transform.localPosition = new Vector3(Oldpos.x, m_fMinDistance, 0);
                 this.m_bIsMoving = false;
                 this.m_nMoveRound--;
             }
@@ -60,10 +60,10 @@ public class ElevatorMachine : MonoBehaviour
         else
         {
             m_fTestTime += Time.deltaTime;
-            TargetPos.transform.Translate(Vector3.up * Time.deltaTime * m_fSpeed);
-            if (TargetPos.transform.localPosition.y >= MAX_DISTANCE)
+            clsRigidbody2D.transform.Translate(Vector3.up * Time.deltaTime * m_fSpeed);
+            if (clsRigidbody2D.transform.localPosition.y >= MAX_DISTANCE)
             {
-                TargetPos.transform.localPosition = new Vector3(Oldpos.x, MAX_DISTANCE, 0);
+                clsRigidbody2D.transform.localPosition = new Vector3(Oldpos.x, MAX_DISTANCE, 0);
                 this.m_bIsMoving = false;
                 this.m_fTestTime = 0;
                 this.m_nMoveRound--;
@@ -91,10 +91,10 @@ public class ElevatorMachine : MonoBehaviour
     }
     public void Reset()
     {
-        Rigidbody2D TargetPos = GetComponent<Rigidbody2D>();
+        Rigidbody2D clsRigidbody2D = GetComponent<Rigidbody2D>();
         this.m_nMoveRound = 0;
         this.m_bMoveDown = false;
-        TargetPos.transform.localPosition = new Vector3(Oldpos.x, m_fMinDistance, 0); 
+        clsRigidbody2D.transform.localPosition = new Vector3(Oldpos.x, m_fMinDistance, 0); 
     }
 
 }

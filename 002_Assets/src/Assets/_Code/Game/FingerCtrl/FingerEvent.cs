@@ -6,11 +6,11 @@ public class FingerEvent : MonoBehaviour
 {
     public struct BBOX_T
     {
-        public Vector2 vLeftButton;
+        public Vector2 vLeftBottom;
         public Vector2 vRightTop;
-       public  BBOX_T(float Left, float Button, float Right, float Top)
+       public  BBOX_T(float Left, float Bottom, float Right, float Top)
         {
-            vLeftButton = new Vector2(Left, Button);
+            vLeftBottom = new Vector2(Left, Bottom);
             vRightTop = new Vector2(Right, Top);
         }
     }
@@ -35,7 +35,7 @@ public class FingerEvent : MonoBehaviour
     public Transform[] m_clsTemplate;
     private static Vector2 m_vMoustDownPos = Vector2.zero;
     private float m_fMousDownRot;
-    private int m_fSingleMousEventIndex;
+    private int m_nSingleMousEventIndex;
     private struct PosAndRotData
     {
         public Vector3 vPos;
@@ -130,7 +130,7 @@ public class FingerEvent : MonoBehaviour
         if (UICamera.hoveredObject)
             return;
 
-        m_fSingleMousEventIndex = fingerIndex;
+        m_nSingleMousEventIndex = fingerIndex;
         m_vMoustDownPos =fingerPos;
         Transform clsPosEditor = null;
         int nResult = -1;
@@ -160,7 +160,7 @@ public class FingerEvent : MonoBehaviour
 
     void OnFingerUp( int fingerIndex, Vector2 fingerPos, float timeHeldDown )
 	{
-        if (m_fSingleMousEventIndex != fingerIndex)
+        if (m_nSingleMousEventIndex != fingerIndex)
             return;
 
         m_bSelected = false;
@@ -313,7 +313,7 @@ public class FingerEvent : MonoBehaviour
 	
 	void OnFingerDragMove( int fingerIndex,  Vector2 fingerPos,  Vector2 delta  )
 	{
-        if (m_fSingleMousEventIndex != fingerIndex)
+        if (m_nSingleMousEventIndex != fingerIndex)
             return;
 
         if (m_bSelected && m_clsPosEditor)
@@ -372,18 +372,18 @@ public class FingerEvent : MonoBehaviour
             MovePos.x = m_MapScaleRange.vRightTop.x;
         }
         else
-         if (MovePos.x < m_MapScaleRange.vLeftButton.x)
+         if (MovePos.x < m_MapScaleRange.vLeftBottom.x)
         {
-            MovePos.x = m_MapScaleRange.vLeftButton.x;
+            MovePos.x = m_MapScaleRange.vLeftBottom.x;
         }
         if (MovePos.y > m_MapScaleRange.vRightTop.y)
         {
             MovePos.y = m_MapScaleRange.vRightTop.y;
         }
         else
-         if (MovePos.y < m_MapScaleRange.vLeftButton.y)
+         if (MovePos.y < m_MapScaleRange.vLeftBottom.y)
         {
-            MovePos.y = m_MapScaleRange.vLeftButton.y;
+            MovePos.y = m_MapScaleRange.vLeftBottom.y;
         }
     }
     float CaculateAngle(Transform clsPosEditor, Vector3 Mouse3dPos)
